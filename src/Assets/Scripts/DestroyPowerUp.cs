@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DestroyPowerUp : MonoBehaviour {
+
+    void RemoveMe()
+    {
+        transform.parent.gameObject.SetActive(false);
+    }
+
+
+}

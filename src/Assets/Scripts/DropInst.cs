@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class DropInst : MonoBehaviour {
+
+	public void Disappear()
+	{
+		transform.parent.gameObject.SetActive(false);
+        DropManager.dropInstance.DecreaseCoinCount();
+	}
+}

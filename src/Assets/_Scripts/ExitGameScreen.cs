@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ExitGameScreen : MonoBehaviour {
+
+	public void QuitGame () {
+		Application.Quit();
+	}
+
+	void Start () {
+	
+	}
+}

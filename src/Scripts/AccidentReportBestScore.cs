@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class AccidentReportBestScore : MonoBehaviour {
+
+	
+	public void Besty()
+	{
+		AccidentManager.accidentManager.BestPopUp();
+	}
+}

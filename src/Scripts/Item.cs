@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Item {
+
+	public string itemName;
+	
+	public void Init(){}
+}
