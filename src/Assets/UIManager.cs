@@ -658,7 +658,7 @@ public class UIManager : MonoBehaviour {
 			powerUpBarAdrenaline.SetActive(true);
 			powerUpBarTimeBender.SetActive(false);
 		}
-		else if(Player._playerManager.powerUp == Player.PowerUp.None){
+		else if(Player._playerManager.powerUp == Player.PowerUp.SlowMo){
 			powerUpBarCop.SetActive(false);
 			powerUpBarBulk.SetActive(false);
 			powerUpBarSpooky.SetActive(false);

@@ -295,11 +295,11 @@ public class AccidentManager : MonoBehaviour {
 		int random = UnityEngine.Random.Range(0, 99999);
 	    int rngNum = random % 100 + 1;
 		
-		if (Player._playerManager.powerUp == Player.PlayerPowerType.None)
+		if (Player._playerManager.powerUp == Player.PowerUp.None)
 		{
 			EnemyAccidentList(AccidentType.Low);
 		}
-		else if (carType == Car.CarType.Light)
+		else if (carType == Car.CarType.Low)
 		{
 			EnemyAccidentList(AccidentType.Low);
 		}

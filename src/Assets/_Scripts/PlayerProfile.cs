@@ -285,7 +285,7 @@ public class PlayerProfile : MonoBehaviour {
 	public void SetSessionProgress(string type, string levelName, int val) {
 		int tempCount;
 		if(achievements.Get("session" + type + levelName)== string.Empty) {
-			tempCount = 0;
+			tempCount = val;
 		}
 		else {
 			tempCount = int.Parse(achievements.Get("session" + type + levelName)) + val;
@@ -362,7 +362,7 @@ public class PlayerProfile : MonoBehaviour {
 		}
 		
 		if(achievements.Get("session" + type)== string.Empty) {
-			tempCount = 0;
+			tempCount = val;
 		}
 		else {
 			tempCount = int.Parse(achievements.Get("session" + type)) + val;
@@ -403,7 +403,7 @@ public class PlayerProfile : MonoBehaviour {
 			SetAchievement(type,string.Empty,"Ta na na na...", 3);
 		}
 		
-		if(type == "medKit" && tempCount >= 10) {
+		if(type == "medKits" && tempCount >= 10) {
 			SetAchievement(type,string.Empty,"The Medic", 3);
 		}
 		else if(type == "tiredBully" && tempCount >= 5)  {
@@ -417,7 +417,7 @@ public class PlayerProfile : MonoBehaviour {
 		}
 		
 		if(achievements.Get("session" + type + "SR")== string.Empty) {
-			tempCount = 0;
+			tempCount = val;
 		}
 		else {
 			tempCount = int.Parse(achievements.Get("session" + type + "SR")) + val;

@@ -393,7 +393,7 @@ class GridMove : MonoBehaviour {
 				return;
 			} else if (playerRef.powerUp != Player.PowerUp.Hulk){
 				DropManager.dropInstance.ResetCombo();
-				if(carRef.carType == Car.CarType.Tank && playerRef.GetItem() == Player.ItemsInvent.Biker) {
+				if(carRef.carType == Car.CarType.Heavy && playerRef.GetItem() == Player.ItemsInvent.Biker) {
 					if(PlayerProfile.profileInstance != null) {
 						PlayerProfile.profileInstance.SetSessionProgress("tankCar", string.Empty, 1);
 					}
