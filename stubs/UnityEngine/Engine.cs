@@ -70,6 +70,16 @@ namespace UnityEngine
 		public static void KeyDown(KeyCode key) { keysDown.Add(key); }
 		public static void Accelerate(Vector3 value) { acceleration = value; }
 
+		/// <summary>Reports a trigger contact to both sides, as physics would: OnTriggerEnter, or OnTriggerExit.</summary>
+		public static void Contact(Collider a, Collider b, bool enter = true)
+		{
+			string method = enter ? "OnTriggerEnter" : "OnTriggerExit";
+			foreach (Collider[] pair in new[] { new[] { a, b }, new[] { b, a } })
+				if (pair[0].gameObject.activeInHierarchy && pair[0].enabled)
+					foreach (Component c in pair[0].gameObject.components.ToArray())
+						if (c is MonoBehaviour mb && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, method, pair[1]);
+		}
+
 		/// <summary>Delivers OnApplicationPause(paused) to every script, as a device does.</summary>
 		public static void Pause(bool paused) { Broadcast("OnApplicationPause", paused); }
 
