@@ -1,0 +1,49 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The scripts keep static singletons: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test runs the joined program from a scene of the example, with PlayerPrefs in a file of its own.</summary>
+public abstract class GameTest : IDisposable
+{
+	readonly string prefs = Path.Combine(Path.GetTempPath(), "roadkill-test-" + Guid.NewGuid() + ".txt");
+
+	protected GameTest()
+	{
+		Engine.Reset();
+		PlayerPrefs.path = prefs;
+		GameManager.isGamePaused = false;
+		Player.bonusMode = false;
+	}
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		File.Delete(prefs);
+	}
+
+	/// <summary>Starts the program at a scene; a level is reached through the main menu, as in the game.</summary>
+	protected static void StartAt(string scene)
+	{
+		Scenes.Start(scene == "Splash" ? scene : "MainMenu");
+		Host.Frames(2);
+		if (scene == "MainMenu" || scene == "Splash") return;
+		Application.LoadLevel(scene);
+		Host.Frames(2);
+	}
+
+	/// <summary>Quits and starts the program again, as a player reopening the game.</summary>
+	protected static void Restart(string scene)
+	{
+		Application.Quit();
+		string file = PlayerPrefs.path;
+		Engine.Reset();
+		PlayerPrefs.path = file;
+		StartAt(scene);
+	}
+
+	protected static void NoErrors() { Assert.Empty(Engine.Errors); }
+}
