@@ -9,7 +9,7 @@ public static class Program
 	{
 		if (args.Length > 0) PlayerPrefs.path = args[0];
 		Scenes.Start();
-		Host.Frames(2);
+		Host.Seconds(1);
 		Show("Splash");
 		Host.Send(GameObject.Find("Splash"), "EnableGame");
 		Host.Frames(2);
@@ -32,8 +32,10 @@ public static class Program
 		Loading loading = GameObject.Find("Loading").GetComponent<Loading>();
 		Console.WriteLine("  tip: " + loading.titleLabel.text + " - " + loading.tipLabel.text + (loading.gameTutor.activeSelf ? " (tutorial shown)" : ""));
 		Host.Frames(8);
-		Console.WriteLine("  " + loading.text.text + ", play button shown: " + loading.playGameButton.activeSelf);
-		Host.Send(loading.playGameButton.transform.parent.gameObject, "EnableGame");
+		Console.Write("  " + loading.text.text);
+		Host.Seconds(1);
+		Console.WriteLine(" -> play button shown: " + loading.playGameButton.activeSelf);
+		Host.Send(loading.gameObject, "EnableGame");
 		Host.Frames(2);
 
 		Show("Level");

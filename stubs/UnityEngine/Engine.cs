@@ -44,7 +44,7 @@ namespace UnityEngine
 					if (r.frame != Time.frameCount && !r.stopped && mb.gameObject.activeInHierarchy) Step(mb, r);
 			foreach (AsyncOperation op in loading.ToArray())
 			{
-				if (op.progress < 0.9f) op.progress = 0.9f;
+				if (op.progress < 0.9f) op.progress = Math.Min(0.9f, op.progress + deltaTime);
 				else if (op.allowSceneActivation) { loading.Remove(op); op.progress = 1f; op.isDone = true; pendingLevel = op.levelName; }
 			}
 			inFrame = false;

@@ -143,7 +143,7 @@ namespace UnityEngine
 		internal Coroutine(Engine.Routine routine) { this.routine = routine; }
 	}
 
-	/// <summary>Reaches 0.9 on the next frame; the level loads on the frame after allowSceneActivation is set.</summary>
+	/// <summary>Loads for a second of frame time up to 0.9; the level loads on the frame after allowSceneActivation is set.</summary>
 	public class AsyncOperation : YieldInstruction
 	{
 		internal string levelName;
