@@ -226,8 +226,9 @@ public static class Scenes
 		Blank(item);
 		EquipButton equip = Add<EquipButton>(item.equipButton);
 		EquipButton unEquip = Add<EquipButton>(item.unEquipButton);
-		equip.otherButton = unEquip.equipButton = item.unEquipButton;
-		unEquip.otherButton = equip.equipButton = item.equipButton;
+		equip.otherButton = item.unEquipButton;
+		unEquip.otherButton = item.equipButton;
+		equip.equipButton = unEquip.equipButton = item.equipped;
 		Hide(item.equipped);
 		return item;
 	}

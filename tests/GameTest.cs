@@ -35,6 +35,14 @@ public abstract class GameTest : IDisposable
 		Host.Frames(2);
 	}
 
+	/// <summary>Starts a level and runs its ready-set-go, as the GameStart clip's events do.</summary>
+	protected static void StartLevel(string level = "LevelNeighbourhood2")
+	{
+		StartAt(level);
+		foreach (string step in new[] { "Freeze", "Ready", "Set", "Go", "Unfreeze" }) Host.Send(UIManager.manager.GameStartObj, step);
+		Host.Frames(1);
+	}
+
 	/// <summary>Quits and starts the program again, as a player reopening the game.</summary>
 	protected static void Restart(string scene)
 	{
