@@ -374,6 +374,7 @@ public static class Scenes
 		Add<BulkDestroyCar>(vehicle);
 		Add<BoxCollider>(Child(go, "Front", true, "Car1"));
 		Add<BoxCollider>(Child(go, "Side", true, "CarSide"));
+		Add<BoxCollider>(Child(go, "CloseCall", true, "CloseCall"));
 		GameObject deccel = Child(go, "Deccel", true, "Deccel");
 		Add<BoxCollider>(deccel);
 		Add<Deceleration>(deccel);
