@@ -242,7 +242,7 @@ public static class Scenes
 		GameObject ground = Root("Ground");
 		for (int x = 0; x < 4; x++)
 			Child(ground, "Pavement" + x, true, "Pavement").transform.localPosition = new Vector3(x * 20, 0, 0);
-		foreach (string edge in new[] { "Top", "Bot", "Left", "Right", "SafeZone" }) Add<BoxCollider>(Child(ground, edge));
+		foreach (string edge in new[] { "Top", "Bot", "Left", "Right", "SafeZone" }) Collider(ground, edge);
 
 		LevelManager level = Add<LevelManager>(Root("LevelManager"));
 		level.carMinMaxList = Repeat("40,80", 10);
@@ -270,7 +270,14 @@ public static class Scenes
 			lane.laneDirectionX = i % 2 == 0 ? 1 : -1;
 			lane.lanePos = new Vector3(i % 2 == 0 ? -200 : 200, 0, i * 20);
 			lane.laneMinMaxList = Repeat("1.5,4", 10);
+			TweenScale signal = (TweenScale)typeof(CarGarage).GetField("signalTween" + i).GetValue(garage);
+			Add<EnableSignal>(Collider(lane.gameObject, "SignalOn")).signal = signal;
+			Add<DisableSignal>(Collider(lane.gameObject, "SignalOff")).signal = signal.gameObject;
+			Blank(Add<Warning>(Collider(lane.gameObject, "Warning")));
+			Add<Destroyer>(Collider(lane.gameObject, "Destroyer"));
 		}
+		Collider(ground, "Obstacle", "Obstacle");
+		Collider(ground, "KnockBack", "KnockBack");
 
 		GameObject ui = Root("UI Root");
 		UIManager manager = Add<UIManager>(ui);
@@ -347,6 +354,13 @@ public static class Scenes
 		spawn.SuperMan = Enemy(enemies, "SuperMan", EnemyAI.EnemyType.SuperMan);
 		spawn.zone1 = Zone("Zone1", new Vector3(0, 0, 0));
 		spawn.zone2 = Zone("Zone2", new Vector3(0, 0, 100));
+	}
+
+	static GameObject Collider(GameObject parent, string name, string tag = "Untagged")
+	{
+		GameObject go = Child(parent, name, true, tag);
+		Add<BoxCollider>(go);
+		return go;
 	}
 
 	static GameObject Bar(GameObject parent, string name)
