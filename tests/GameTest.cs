@@ -36,9 +36,10 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>Starts a level and runs its ready-set-go, as the GameStart clip's events do.</summary>
-	protected static void StartLevel(string level = "LevelNeighbourhood2")
+	protected static void StartLevel(string level = "LevelNeighbourhood2", Action setUp = null)
 	{
 		StartAt(level);
+		if (setUp != null) setUp();
 		foreach (string step in new[] { "Freeze", "Ready", "Set", "Go", "Unfreeze" }) Host.Send(UIManager.manager.GameStartObj, step);
 		Host.Frames(1);
 	}

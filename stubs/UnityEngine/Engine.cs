@@ -74,8 +74,9 @@ namespace UnityEngine
 		public static void Contact(Collider a, Collider b, bool enter = true)
 		{
 			string method = enter ? "OnTriggerEnter" : "OnTriggerExit";
+			if (!a.enabled || !b.enabled) return;
 			foreach (Collider[] pair in new[] { new[] { a, b }, new[] { b, a } })
-				if (pair[0].gameObject.activeInHierarchy && pair[0].enabled)
+				if (pair[0].gameObject.activeInHierarchy)
 					foreach (Component c in pair[0].gameObject.components.ToArray())
 						if (c is MonoBehaviour mb && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, method, pair[1]);
 		}
