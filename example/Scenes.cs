@@ -463,8 +463,8 @@ public static class Scenes
 			items.ConstructionCap, items.CyclopsEye, items.Suction, items.Pirate, items.dbz, items.superSaiyan);
 		Player player = Add<Player>(p);
 		player.player = Child(p, "Model");
-		Add<PlayerAnimationEvents>(player.player);
 		Blank(player, "powerUpBar");
+		foreach (GameObject model in new[] { player.player, player.hulk, player.ethereal, player.cop }) Add<PlayerAnimationEvents>(model);
 		Hide(player.hulk, player.ethereal, player.cop, player.legBandage, player.handBandage, player.headBandage,
 			player.cruches, player.batton, player.wheelChair);
 		GridMove grid = Blank(Add<GridMove>(p));
