@@ -422,7 +422,7 @@ public static class Scenes
 		GameObject go = Root(name);
 		Add<BoxCollider>(go);
 		AIZone zone = Add<AIZone>(go);
-		zone.pathNodes = new List<Transform> { Child(go, "Start").transform, Child(go, "End", true, "Node").transform };
+		zone.pathNodes = new List<Transform> { Child(go, "Start").transform, Collider(go, "End", "Node").transform };
 		zone.pathNodes[0].position = start;
 		zone.pathNodes[1].position = start + new Vector3(300, 0, 0);
 		return zone;

@@ -10,11 +10,12 @@ public class PowerUpTests : GameTest
 	static GameObject DropPowerUp(string name)
 	{
 		LevelManager level = LevelManager.levelManager;
-		level.percentageOfEnergyDrink = name == "MedKit" ? 101 : 0;
-		level.percentageOfMaxPayne = name == "MaxPayne" ? 101 : 0;
-		level.percentageOfEtheral = name == "Etheral" ? 101 : 0;
-		level.percentageOfCop = name == "Cop" ? 101 : 0;
-		level.percentageOfBulk = 101;
+		int all = level.powerUpPercentage + 1;
+		level.percentageOfEnergyDrink = name == "MedKit" ? all : 0;
+		level.percentageOfMaxPayne = name == "MaxPayne" ? all : 0;
+		level.percentageOfEtheral = name == "Etheral" ? all : 0;
+		level.percentageOfCop = name == "Cop" ? all : 0;
+		level.percentageOfBulk = all;
 		DropManager.dropInstance.powerUpWaitBeforeDrop = 1;
 		Host.Seconds(1.1f);
 		return GameObject.Find(name + "(Clone)");

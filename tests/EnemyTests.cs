@@ -1,0 +1,161 @@
+using UnityEngine;
+using Xunit;
+
+public class EnemyTests : GameTest
+{
+	static Player P { get { return Player._playerManager; } }
+	static readonly string[] Order = { "noSpawn", "gramps", "babe", "beggar", "spikey", "skatey", "bully", "police", "superman" };
+
+	/// <summary>Sets the level's chances so that zone 1 spawns this NPC, and puts it near the player, inside the zone.</summary>
+	static EnemyAI Spawn(string type, string typeName)
+	{
+		LevelManager level = LevelManager.levelManager;
+		int k = System.Array.IndexOf(Order, type);
+		for (int i = 0; i < Order.Length; i++) typeof(LevelManager).GetField(Order[i] + "Probability").SetValue(level, i < k ? 0 : level.enemyPercentage + 1);
+		EnemySpawnManager.enemyManager.ResetAll();
+		AIZone zone = EnemySpawnManager.enemyManager.zone1;
+		zone.SpawnNewEnemy(1);
+		EnemyAI enemy = zone.enemy1;
+		Assert.Equal(typeName, enemy.name);
+		Host.Contact(zone.gameObject, P.gameObject);
+		enemy.transform.position = P.transform.position + new Vector3(30, 0, 0);
+		return enemy;
+	}
+
+	static void Event(EnemyAI enemy, string name) { Host.Send(enemy.transform.Find("Model").gameObject, name); }
+
+	[Fact]
+	public void ZonesSpawnByTheLevelsChancesAndTheBeggarStealsGold()
+	{
+		StartLevel();
+		EnemyAI beggar = Spawn("beggar", "Beggar");
+		AIZone zone = EnemySpawnManager.enemyManager.zone1;
+		Assert.Same(zone, beggar.patrolArea);
+		Assert.Equal(zone.pathNodes[1].position, beggar.navMesh.destination);
+		Host.Seconds(1);
+		Assert.Contains("Spotted", beggar.enemyAnim.played);
+		Event(beggar, "Chase");
+		Assert.Equal(EnemyAI.EnemyStage.PlayerSpotted, beggar.enemyStage);
+		DropManager.dropInstance.Bonus(12);
+		Host.Contact(P.gameObject, beggar.gameObject);
+		Host.Frames(1);
+		Assert.Equal(EnemyAI.EnemyStage.Robbing, beggar.enemyStage);
+		Assert.Contains("Attack", beggar.enemyAnim.played);
+		Host.Send(beggar.gameObject, "Steal");
+		Assert.Equal(7, DropManager.dropInstance.GetSessionValue());
+
+		Host.Contact(beggar.gameObject, zone.pathNodes[1].gameObject);
+		Assert.Same(beggar, zone.enemy1);
+		Assert.Equal(zone.pathNodes[0].position, beggar.transform.position);
+		Assert.Equal(EnemyAI.EnemyStage.Patrol, beggar.enemyStage);
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheBullyPunchesUnlessTheN7ArmourTakesIt()
+	{
+		PlayerPrefs.SetString("Inventory", "n7");
+		PlayerPrefs.SetString("Equips", "n7,0");
+		StartLevel();
+		Assert.Equal(Player.ItemsInvent.AntiBully, P.GetItem());
+		EnemyAI bully = Spawn("bully", "Bully");
+		Host.Frames(1);
+		Event(bully, "Chase");
+		bully.transform.position = P.transform.position + new Vector3(20, 0, 0);
+		Host.Frames(1);
+		Assert.Equal(EnemyAI.EnemyStage.LeaveArea, bully.enemyStage);
+		Event(bully, "Shoruken");
+		Assert.Equal(Player.ItemsInvent.None, P.GetItem());
+		Assert.Equal(4, P.GetHP());
+		Assert.False(PlayerItems.itemManager.N7Armor.activeSelf);
+
+		bully = Spawn("bully", "Bully");
+		Event(bully, "Shoruken");
+		Assert.Equal(3, P.GetHP());
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheBabesStunAndSprayMissThePlayerWhoseItemBlocksThem()
+	{
+		PlayerPrefs.SetString("Inventory", "bucket");
+		PlayerPrefs.SetString("Equips", "bucket,0");
+		StartLevel();
+		EnemyAI babe = Spawn("babe", "Babe");
+		Host.Send(babe.gameObject, "StunGun");
+		Assert.Equal(4, P.GetHP());
+		Assert.Equal(Player.ItemsInvent.None, P.GetItem());
+		Host.Send(babe.gameObject, "Spray");
+		Assert.Equal(3, P.GetHP());
+		Host.Send(babe.gameObject, "StunGun");
+		Assert.Equal(2, P.GetHP());
+		Assert.True(P.legBandage.activeSelf && P.cruches.activeSelf);
+		NoErrors();
+	}
+
+	[Fact]
+	public void SkaterSupermanAndGrampsHitAndTheFourthHitEndsTheRun()
+	{
+		StartLevel();
+		Host.Contact(P.gameObject, Spawn("skatey", "Skatey").gameObject);
+		Assert.Equal(3, P.GetHP());
+		Host.Contact(P.gameObject, Spawn("superman", "SuperMan").gameObject);
+		Assert.Equal(2, P.GetHP());
+		EnemyAI gramps = Spawn("gramps", "Gramps");
+		gramps.transform.position = P.transform.position + new Vector3(20, 0, 0);
+		Host.Frames(1);
+		Assert.Equal(EnemyAI.EnemyStage.PlayerSpotted, gramps.enemyStage);
+		Event(gramps, "Shoruken");
+		Assert.Equal(1, P.GetHP());
+		Assert.True(P.wheelChair.activeSelf);
+		Assert.False(AccidentManager.accidentManager.wackedGo.activeSelf);
+		Event(gramps, "Shoruken");
+		Assert.Equal(Player.GameOverType.None, P.GetGG());
+		Assert.True(AccidentManager.accidentManager.wackedGo.activeSelf);
+		Assert.Equal(AccidentManager.AccidentType.RIP, AccidentManager.accidentManager.accidentType);
+		NoErrors();
+	}
+
+	[Fact]
+	public void ThePoliceArrestThePlayerAndTheRunEndsBusted()
+	{
+		PlayerPrefs.SetInt("Highway", 1);
+		StartLevel();
+		EnemyAI police = Spawn("police", "Police");
+		Host.Frames(1);
+		Assert.Contains("Spotted", police.enemyAnim.played);
+		Event(police, "Chase");
+		police.transform.position = P.transform.position + new Vector3(20, 0, 0);
+		Host.Frames(1);
+		Assert.Equal(Player.PowerDown.Punched, P.powerDown);
+		Host.Send(police.gameObject, "ArrestPlayer");
+		Assert.True(P.isAlive());
+		PowerUpEffect effect = UIManager.manager.powerupEffect;
+		Assert.True(effect.bustedMode.activeSelf);
+		Assert.Equal("Busted!", effect.powerupLabel.text);
+		Host.Send(effect.gameObject, "BustedEnable");
+		Assert.Equal(AccidentManager.AccidentType.Busted, AccidentManager.accidentManager.accidentType);
+		Assert.True(AccidentManager.accidentManager.bustedGo.activeSelf);
+		NoErrors();
+	}
+
+	[Fact]
+	public void ABullyRunOverIsBuriedAndTheZoneSpawnsAgain()
+	{
+		StartLevel();
+		EnemyAI bully = Spawn("bully", "Bully");
+		CarGarage.carGarage.InitCar(new Vector3(200, 0, 20), new Vector3(-1, 0, 0), 1);
+		Car car = CarGarage.carGarage.carLowList.Find(c => c.carState == Car.CarState.Running) ?? CarGarage.carGarage.carLowList[0];
+		Host.Contact(car.transform.Find("Front").gameObject, bully.gameObject);
+		Assert.True(bully.isDead);
+		Assert.Contains("RIP", bully.enemyAnim.played);
+		Host.Frames(2);
+		Assert.Same(bully, EnemySpawnManager.enemyManager.zone1.enemy1);
+		Host.Send(bully.gameObject, "Bury");
+		Assert.Null(EnemySpawnManager.enemyManager.zone1.enemy1);
+		Host.Frames(1);
+		Assert.Same(bully, EnemySpawnManager.enemyManager.zone1.enemy1);
+		Assert.False(bully.isDead);
+		NoErrors();
+	}
+}
