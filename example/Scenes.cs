@@ -311,7 +311,9 @@ public static class Scenes
 		report.highMinExpense = 300; report.highMaxExpense = 600;
 		report.earnings.text = "0";
 		report.bestScorePopupTxt.text = "0";
-		Hide(report.topScoreTab, report.doublyDouble, report.tipsBG, report.newBest, report.reportGo, report.timeUpGo, report.wackedGo, report.bustedGo);
+		Add<AccidentReportBestScore>(manager.accidentReport);
+		Add<NewBestScoreTap>(report.newBest);
+		Hide(report.topScoreTab, report.doublyDouble, report.tipsBG, report.reportGo, report.timeUpGo, report.wackedGo, report.bustedGo);
 		manager.magic8ballScreen = Child(ui, "Magic8BallScreen", false);
 		Magic8Ball ball = Blank(Add<Magic8Ball>(Child(manager.magic8ballScreen, "Magic8Ball")), "ball");
 		ball.ball = Blank(Add<BallDrop>(Child(ball.gameObject, "BallDrop")));

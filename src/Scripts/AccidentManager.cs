@@ -168,7 +168,7 @@ public class AccidentManager : MonoBehaviour {
 					
 					chingChingChing3 = -1f;
 					
-					chingChingChing2 = 0;
+					if (accidentCost1.text == "Insured") chingChingChing1 = 0; else chingChingChing2 = 0;
 				}
 			}
 		}
@@ -680,6 +680,7 @@ public class AccidentManager : MonoBehaviour {
 			accidentCost2.text = "Insured";
 			accidentCost3.text = "Insured";
 			
+			new_balance += newBonus;
 			insurance = false;
 			
 
