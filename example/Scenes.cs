@@ -277,6 +277,12 @@ public static class Scenes
 			Add<Destroyer>(Collider(lane.gameObject, "Destroyer"));
 		}
 		Collider(ground, "Obstacle", "Obstacle");
+		GameObject eightBall = Collider(ground, "Magic8BallPickUp", "PowerUp");
+		Drop eightBallDrop = Add<Drop>(eightBall);
+		eightBallDrop.coinType = global::Drop.CoinType.None;
+		eightBallDrop.powerType = global::Drop.PowerUpType.Magic8Ball;
+		eightBallDrop.dropTimer = 60;
+		Add<DestroyPowerUp>(Child(eightBall, "PowerUpAnim"));
 		Collider(ground, "KnockBack", "KnockBack");
 
 		GameObject ui = Root("UI Root");
