@@ -24,13 +24,13 @@ public static class Program
 
 		Host.Send(UIManager.manager.gameObject, "LevelSelection");
 		Host.Send(menu, "PlayAnim");
-		Console.WriteLine("  state: " + UIManager.manager.mainState);
+		Console.WriteLine("  state: " + UIManager.manager.mainState + ", best score of level 1: " + GameObject.Find("HighScore1").GetComponent<HighScore>().text.text);
 		Host.Send(UIManager.manager.gameObject, "Level1");
 		Host.Frames(1);
 
 		Show("Loading");
 		Loading loading = GameObject.Find("Loading").GetComponent<Loading>();
-		Console.WriteLine("  tip: " + loading.titleLabel.text + " - " + loading.tipLabel.text + (loading.gameTutor.activeSelf ? " (tutorial shown)" : ""));
+		Console.WriteLine(loading.tips.activeSelf ? "  tip: " + loading.titleLabel.text + " - " + loading.tipLabel.text : "  the tutorial is shown");
 		Host.Frames(8);
 		Console.Write("  " + loading.text.text);
 		Host.Seconds(1);

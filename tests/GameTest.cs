@@ -44,6 +44,13 @@ public abstract class GameTest : IDisposable
 		Host.Frames(1);
 	}
 
+	/// <summary>The main menu's intro clip lets the player tap, and the player taps to start.</summary>
+	protected static void OpenMenu()
+	{
+		Host.Send(UIManager.manager.mainMenu, "Tap");
+		Host.Tap();
+	}
+
 	/// <summary>Quits and starts the program again, as a player reopening the game.</summary>
 	protected static void Restart(string scene)
 	{

@@ -7,8 +7,7 @@ public class LevelSelectTests : GameTest
 
 	static void OpenLevelSelection()
 	{
-		Host.Send(UI.mainMenu, "Tap");
-		Host.Tap();
+		OpenMenu();
 		Host.Send(UI.gameObject, "LevelSelection");
 	}
 

@@ -7,13 +7,6 @@ public class MenuTests : GameTest
 
 	static void Click(string button) { Host.Send(UI.gameObject, button); }
 
-	static void OpenMenu()
-	{
-		Host.Send(UI.mainMenu, "Tap");
-		Host.Tap();
-		Host.Send(UI.mainMenu, "EnableHUD");
-	}
-
 	[Fact]
 	public void SplashOpensMainMenuAndLoadingOpensTheLevelAskedFor()
 	{

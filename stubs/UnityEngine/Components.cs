@@ -35,7 +35,6 @@ namespace UnityEngine
 		public AnimationState CrossFadeQueued(string clip) { played.Add(clip); return this[clip]; }
 		public AnimationState PlayQueued(string clip) { played.Add(clip); return this[clip]; }
 		public bool IsPlaying(string clip) { return false; }
-		public bool isPlaying { get { return false; } }
 		public void Stop() { } // a blank clip has already ended
 
 		public IEnumerator GetEnumerator() { return new List<AnimationState>(states.Values).GetEnumerator(); }
@@ -83,7 +82,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger = true;
 	}
 
 	public class BoxCollider : Collider { }

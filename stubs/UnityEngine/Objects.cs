@@ -210,8 +210,6 @@ namespace UnityEngine
 
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 
-		public int childCount { get { return children.Count; } }
-
 		public Transform Find(string childName) { return children.Find(c => c.name == childName); }
 
 		public void LookAt(Vector3 target)
@@ -219,8 +217,6 @@ namespace UnityEngine
 			Vector3 dir = target - position;
 			if (dir.sqrMagnitude > 0) forward = dir.normalized;
 		}
-
-		public void LookAt(Transform target) { LookAt(target.position); }
 
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 	}

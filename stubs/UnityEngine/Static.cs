@@ -7,6 +7,8 @@ using System.Text;
 
 namespace UnityEngine
 {
+	public enum KeyCode { None, Escape }
+
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
@@ -14,7 +16,7 @@ namespace UnityEngine
 		public static int frameCount { get; internal set; }
 	}
 
-	public enum KeyCode { None, Escape, Space, Return }
+
 
 	/// <summary>What the device reports for the frame that runs next (Engine.MouseDown and the like set it).</summary>
 	public static class Input
