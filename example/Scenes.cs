@@ -193,8 +193,8 @@ public static class Scenes
 		Add<MyGold>(myGold);
 		manager.itemEquipButtons = new List<UIItem> { Item(tabs.itemPage, "bikerhelm", 500), Item(tabs.itemPage, "n7", 800) };
 		manager.skinsEquipButtons = new List<UIItem> { Item(tabs.skinPage, "skinTuxedo", 1000), Item(tabs.skinPage, "skinzombie", 1500) };
-		Item(tabs.powerupPage, "Adrenaline", 300);
-		UIItem cop = Item(tabs.powerupPage, "Cop", 400);
+		Item(tabs.powerupPage, "Adrenaline", 300, true);
+		UIItem cop = Item(tabs.powerupPage, "Cop", 400, true);
 		cop.lvl2itemID = "police+";
 		cop.lvl2itemCost = 900;
 		cop.levelRequirement = "LevelCityStreet2";
@@ -205,14 +205,14 @@ public static class Scenes
 		tabs.ItemTab();
 	}
 
-	static UIItem Item(GameObject page, string id, int cost)
+	static UIItem Item(GameObject page, string id, int cost, bool powerUp = false)
 	{
 		GameObject go = Child(page, id);
 		UIItem item = Add<UIItem>(go);
 		item.itemID = id;
 		item.itemCost = cost;
 		item.lvl2itemID = string.Empty;
-		if (!id.Contains("skin") && id != "bikerhelm" && id != "n7")
+		if (powerUp)
 		{
 			item.buyButton2 = Child(go, "BuyButton2");
 			Add<UILabel>(Child(item.buyButton2, "Background"));
@@ -440,6 +440,7 @@ public static class Scenes
 
 	static void LevelAssets()
 	{
+		if (Resources.Load("Champ") != null) return;
 		foreach (string skin in new[] { "Champ", "Tuxedo", "Batsman", "Terminator", "Marine", "Mario", "Jombie", "Sparta" }) PlayerPrefab(skin);
 		foreach (string particle in new[] { "AttackParticleEffect", "Nearmisseffecttextparticle", "HulkPickupparticleeffect",
 			"EtherealPickupparticle", "AccidentParticleEffect", "beggarstealingparticle", "TimeSlowPickUp", "PolicePickupparticleeffect 1",

@@ -36,7 +36,7 @@ namespace UnityEngine
 			Time.time += deltaTime;
 			Time.frameCount++;
 			foreach (MonoBehaviour mb in Live())
-				if (!mb.started && Runs(mb)) { mb.started = true; CallStart(mb); }
+				if (!mb.started && Runs(mb)) { mb.started = true; Call(mb, "Start"); }
 			foreach (MonoBehaviour mb in Live())
 				if (mb.started && Runs(mb)) Call(mb, "Update");
 			foreach (MonoBehaviour mb in Live())
@@ -236,8 +236,6 @@ namespace UnityEngine
 			}
 			return true;
 		}
-
-		static void CallStart(MonoBehaviour mb) { Call(mb, "Start"); }
 
 		internal static void Send(GameObject go, string name, object arg)
 		{
