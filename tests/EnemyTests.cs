@@ -144,9 +144,7 @@ public class EnemyTests : GameTest
 	{
 		StartLevel();
 		EnemyAI bully = Spawn("bully", "Bully");
-		CarGarage.carGarage.InitCar(new Vector3(200, 0, 20), new Vector3(-1, 0, 0), 1);
-		Car car = CarGarage.carGarage.carLowList.Find(c => c.carState == Car.CarState.Running) ?? CarGarage.carGarage.carLowList[0];
-		Host.Contact(car.transform.Find("Front").gameObject, bully.gameObject);
+		Host.Contact(CarGarage.carGarage.carLowList[0].transform.Find("Front").gameObject, bully.gameObject);
 		Assert.True(bully.isDead);
 		Assert.Contains("RIP", bully.enemyAnim.played);
 		Host.Frames(2);

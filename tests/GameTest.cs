@@ -44,6 +44,18 @@ public abstract class GameTest : IDisposable
 		Host.Frames(1);
 	}
 
+	/// <summary>Sends a car of this kind down lane 1 through the garage; a roll that sends none is rolled again.</summary>
+	protected static Car SendCar(System.Collections.Generic.List<Car> kind, Vector3 from, Vector3 direction)
+	{
+		for (int i = 0; i < 50; i++)
+		{
+			Car car = kind.Find(c => c.carState == Car.CarState.Stop);
+			CarGarage.carGarage.InitCar(from, direction, 1);
+			if (car != null && car.carState == Car.CarState.Running) return car;
+		}
+		return null;
+	}
+
 	/// <summary>The main menu's intro clip lets the player tap, and the player taps to start.</summary>
 	protected static void OpenMenu()
 	{

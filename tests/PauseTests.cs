@@ -16,9 +16,10 @@ public class PauseTests : GameTest
 	public void EscapePausesCarsAndNpcsAndResumeLetsThemGo()
 	{
 		StartLevel();
-		CarGarage.carGarage.InitCar(new Vector3(200, 0, 20), new Vector3(-1, 0, 0), 1);
-		Car car = CarGarage.carGarage.carLowList.Concat(CarGarage.carGarage.carMidList).Concat(CarGarage.carGarage.carHighList)
-			.Concat(CarGarage.carGarage.carSpecialsList).First(c => c.carState == Car.CarState.Running);
+		CarGarage.carGarage.DestroyCar(CarGarage.carGarage.carLowList[0].gameObject);
+		LevelManager.levelManager.carTypeProbabilityList[0] = "100,0,0,0";
+		CarGarage.carGarage.ReadyGarage();
+		Car car = SendCar(CarGarage.carGarage.carLowList, new Vector3(200, 0, 20), new Vector3(-1, 0, 0));
 		EnemySpawnManager.enemyManager.ResetAll();
 		GameObject beggar = EnemySpawnManager.enemyManager.InitEnemy("Beggar");
 		EnemyAI npc = beggar.GetComponent<EnemyAI>();

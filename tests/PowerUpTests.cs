@@ -33,13 +33,12 @@ public class PowerUpTests : GameTest
 		Assert.False(GameManager.isGamePaused);
 	}
 
-	static Car SendCar(int lane = 1)
+	static Car SendCar()
 	{
 		foreach (Car c in CarGarage.carGarage.carLowList) CarGarage.carGarage.DestroyCar(c.gameObject);
 		LevelManager.levelManager.carTypeProbabilityList[0] = "100,0,0,0";
 		CarGarage.carGarage.ReadyGarage();
-		CarGarage.carGarage.InitCar(new Vector3(200, 0, 20), new Vector3(-1, 0, 0), lane);
-		return CarGarage.carGarage.carLowList.First(c => c.carState == Car.CarState.Running);
+		return SendCar(CarGarage.carGarage.carLowList, new Vector3(200, 0, 20), new Vector3(-1, 0, 0));
 	}
 
 	[Fact]

@@ -94,9 +94,9 @@ public class TrafficTests : GameTest
 		LevelManager.levelManager.carTypeProbabilityList[0] = "100,0,0,0";
 		CarGarage.carGarage.ReadyGarage();
 		Car front = CarGarage.carGarage.carLowList[0], behind = CarGarage.carGarage.carLowList[1];
-		CarGarage.carGarage.InitCar(new Vector3(0, 0, 40), new Vector3(-1, 0, 0), 1);
-		CarGarage.carGarage.InitCar(new Vector3(0, 0, 40), new Vector3(-1, 0, 0), 1);
-		Assume(front.carState == Car.CarState.Running && behind.carState == Car.CarState.Running);
+		SendCar(CarGarage.carGarage.carLowList, new Vector3(0, 0, 40), new Vector3(-1, 0, 0));
+		SendCar(CarGarage.carGarage.carLowList, new Vector3(0, 0, 40), new Vector3(-1, 0, 0));
+		Assert.True(front.carState == Car.CarState.Running && behind.carState == Car.CarState.Running);
 		Player._playerManager.powerUp = Player.PowerUp.Cop;
 		GameObject player = Player._playerManager.gameObject;
 		Host.Contact(Part(front, "Deccel"), player);
@@ -116,8 +116,6 @@ public class TrafficTests : GameTest
 		NoErrors();
 	}
 
-	static void Assume(bool condition) { Assert.True(condition, "both cars set out"); }
-
 	[Fact]
 	public void ACarHittingThePlayerEndsTheRunInAnAccident()
 	{
@@ -125,8 +123,7 @@ public class TrafficTests : GameTest
 		ParkAll();
 		LevelManager.levelManager.carTypeProbabilityList[0] = "0,100,0,0";
 		CarGarage.carGarage.ReadyGarage();
-		CarGarage.carGarage.InitCar(new Vector3(200, 0, 20), new Vector3(-1, 0, 0), 1);
-		Car van = CarGarage.carGarage.carMidList[0];
+		Car van = SendCar(CarGarage.carGarage.carMidList, new Vector3(200, 0, 20), new Vector3(-1, 0, 0));
 		Host.Contact(Player._playerManager.gameObject, Part(van, "Front"));
 		Assert.True(Player._playerManager.isAlive());
 		Assert.Contains("VehicleCrash", van.carAnim.animation.played);
