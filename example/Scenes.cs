@@ -430,9 +430,10 @@ public static class Scenes
 		GameObject go = Root(name);
 		Add<BoxCollider>(go);
 		AIZone zone = Add<AIZone>(go);
-		zone.pathNodes = new List<Transform> { Child(go, "Start").transform, Collider(go, "End", "Node").transform };
+		zone.pathNodes = new List<Transform> { Child(go, "Start").transform, Child(go, "Corner").transform, Collider(go, "End", "Node").transform };
 		zone.pathNodes[0].position = start;
-		zone.pathNodes[1].position = start + new Vector3(300, 0, 0);
+		zone.pathNodes[1].position = start + new Vector3(150, 0, 0);
+		zone.pathNodes[2].position = start + new Vector3(300, 0, 0);
 		return zone;
 	}
 

@@ -44,7 +44,7 @@ public class EnemyTests : GameTest
 		Host.Send(beggar.gameObject, "Steal");
 		Assert.Equal(7, DropManager.dropInstance.GetSessionValue());
 
-		Host.Contact(beggar.gameObject, zone.pathNodes[1].gameObject);
+		Host.Contact(beggar.gameObject, zone.pathNodes[2].gameObject);
 		Assert.Same(beggar, zone.enemy1);
 		Assert.Equal(zone.pathNodes[0].position, beggar.transform.position);
 		Assert.Equal(EnemyAI.EnemyStage.Patrol, beggar.enemyStage);
@@ -154,6 +154,23 @@ public class EnemyTests : GameTest
 		Host.Frames(1);
 		Assert.Same(bully, EnemySpawnManager.enemyManager.zone1.enemy1);
 		Assert.False(bully.isDead);
+		NoErrors();
+	}
+
+	[Fact]
+	public void NpcsFleeTheHulkPastTheNodeTheyHeadFor()
+	{
+		StartLevel();
+		EnemyAI babe = Spawn("babe", "Babe");
+		AIZone zone = EnemySpawnManager.enemyManager.zone1;
+		babe.transform.position = zone.pathNodes[0].position;
+		babe.transform.LookAt(zone.pathNodes[1].position);
+		P.transform.position = zone.pathNodes[0].position + new Vector3(50, 0, 0);
+		P.powerUp = Player.PowerUp.Hulk;
+		Host.Frames(1);
+		Assert.Equal(EnemyAI.EnemyStage.LeaveArea, babe.enemyStage);
+		Assert.Equal(zone.pathNodes[2].position, babe.navMesh.destination);
+		Assert.Contains("Flee", babe.enemyAnim.played);
 		NoErrors();
 	}
 }

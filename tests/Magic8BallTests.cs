@@ -124,4 +124,38 @@ public class Magic8BallTests : GameTest
 		Assert.False(P.magic8Ball);
 		NoErrors();
 	}
+
+	static BallDrop DieHoldingTheBall(string reward)
+	{
+		StartLevel();
+		HoldTheBall();
+		DropManager.dropInstance.Bonus(40);
+		for (int i = 0; i < 4; i++) P.DamagePlayer();
+		BallDrop drop = Ball.ball;
+		drop.fortuneDropPercentage = drop.revivePercentage = drop.insurancePercentage = 0;
+		drop.bonus100Percentage = reward == "bonus" ? 100 : 0;
+		drop.bonus500Percentage = drop.bonus1000Percentage = 0;
+		drop.doublePercentage = 100;
+		ShakeAndDrop();
+		Host.Send(drop.gameObject, "ButtonClick");
+		return drop;
+	}
+
+	[Fact]
+	public void BonusCoinsPayIntoThisRunAndDoubleMoneyWaitsForTheNext()
+	{
+		PlayerPrefs.SetInt("firsTimeDrop", 1);
+		DieHoldingTheBall("bonus");
+		Assert.True(PopUpText.popUp.bonanza.activeSelf);
+		Assert.True(AccidentManager.accidentManager.wackedGo.activeSelf);
+		Assert.Equal(1040, PlayerPrefs.GetInt("HighScoreLevelNeighbourhood2"));
+		Assert.Equal(0, PlayerPrefs.GetInt("isDouble"));
+
+		Restart("LevelNeighbourhood2");
+		DieHoldingTheBall("double");
+		Assert.True(PopUpText.popUp.twiceAsNice.activeSelf);
+		Assert.False(AccidentManager.accidentManager.doublyDouble.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("isDouble"));
+		NoErrors();
+	}
 }
