@@ -394,12 +394,10 @@ public static class Scenes
 		GameObject vehicle = Child(go, "Vehicle");
 		Add<Animation>(vehicle);
 		Add<BulkDestroyCar>(vehicle);
-		Add<BoxCollider>(Child(go, "Front", true, "Car1"));
-		Add<BoxCollider>(Child(go, "Side", true, "CarSide"));
-		Add<BoxCollider>(Child(go, "CloseCall", true, "CloseCall"));
-		GameObject deccel = Child(go, "Deccel", true, "Deccel");
-		Add<BoxCollider>(deccel);
-		Add<Deceleration>(deccel);
+		Collider(go, "Front", "Car1");
+		Collider(go, "Side", "CarSide");
+		Collider(go, "CloseCall", "CloseCall");
+		Add<Deceleration>(Collider(go, "Deccel", "Deccel"));
 		Car car = Add<Car>(go);
 		car.carType = type;
 		car.shadowLeft = Child(go, "ShadowLeft", false);

@@ -44,6 +44,13 @@ public abstract class GameTest : IDisposable
 		Host.Frames(1);
 	}
 
+	/// <summary>Sets the level's car-type chances ("low,mid,high,rare") and readies the garage with them.</summary>
+	protected static void CarChances(string chances)
+	{
+		LevelManager.levelManager.carTypeProbabilityList[0] = chances;
+		CarGarage.carGarage.ReadyGarage();
+	}
+
 	/// <summary>Sends a car of this kind down lane 1 through the garage; a roll that sends none is rolled again.</summary>
 	protected static Car SendCar(System.Collections.Generic.List<Car> kind, Vector3 from, Vector3 direction)
 	{

@@ -17,8 +17,7 @@ public class PauseTests : GameTest
 	{
 		StartLevel();
 		CarGarage.carGarage.DestroyCar(CarGarage.carGarage.carLowList[0].gameObject);
-		LevelManager.levelManager.carTypeProbabilityList[0] = "100,0,0,0";
-		CarGarage.carGarage.ReadyGarage();
+		CarChances("100,0,0,0");
 		Car car = SendCar(CarGarage.carGarage.carLowList, new Vector3(200, 0, 20), new Vector3(-1, 0, 0));
 		EnemySpawnManager.enemyManager.ResetAll();
 		GameObject beggar = EnemySpawnManager.enemyManager.InitEnemy("Beggar");

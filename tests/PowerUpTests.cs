@@ -36,8 +36,7 @@ public class PowerUpTests : GameTest
 	static Car SendCar()
 	{
 		foreach (Car c in CarGarage.carGarage.carLowList) CarGarage.carGarage.DestroyCar(c.gameObject);
-		LevelManager.levelManager.carTypeProbabilityList[0] = "100,0,0,0";
-		CarGarage.carGarage.ReadyGarage();
+		CarChances("100,0,0,0");
 		return SendCar(CarGarage.carGarage.carLowList, new Vector3(200, 0, 20), new Vector3(-1, 0, 0));
 	}
 

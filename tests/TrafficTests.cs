@@ -63,8 +63,7 @@ public class TrafficTests : GameTest
 	{
 		StartLevel();
 		ParkAll();
-		LevelManager.levelManager.carTypeProbabilityList[0] = "100,0,0,0";
-		CarGarage.carGarage.ReadyGarage();
+		CarChances("100,0,0,0");
 		for (int i = 0; i < 20; i++) CarGarage.carGarage.InitCar(new Vector3(0, 0, 40), new Vector3(1, 0, 0), 1);
 		Assert.True(CarGarage.carGarage.carLowList.All(c => c.carState == Car.CarState.Running && c.shadowRight.activeSelf));
 		Assert.True(AllCars().Except(CarGarage.carGarage.carLowList).All(c => c.carState == Car.CarState.Stop));
@@ -91,8 +90,7 @@ public class TrafficTests : GameTest
 	{
 		StartLevel();
 		ParkAll();
-		LevelManager.levelManager.carTypeProbabilityList[0] = "100,0,0,0";
-		CarGarage.carGarage.ReadyGarage();
+		CarChances("100,0,0,0");
 		Car front = CarGarage.carGarage.carLowList[0], behind = CarGarage.carGarage.carLowList[1];
 		SendCar(CarGarage.carGarage.carLowList, new Vector3(0, 0, 40), new Vector3(-1, 0, 0));
 		SendCar(CarGarage.carGarage.carLowList, new Vector3(0, 0, 40), new Vector3(-1, 0, 0));
@@ -121,8 +119,7 @@ public class TrafficTests : GameTest
 	{
 		StartLevel();
 		ParkAll();
-		LevelManager.levelManager.carTypeProbabilityList[0] = "0,100,0,0";
-		CarGarage.carGarage.ReadyGarage();
+		CarChances("0,100,0,0");
 		Car van = SendCar(CarGarage.carGarage.carMidList, new Vector3(200, 0, 20), new Vector3(-1, 0, 0));
 		Host.Contact(Player._playerManager.gameObject, Part(van, "Front"));
 		Assert.True(Player._playerManager.isAlive());

@@ -75,10 +75,8 @@ namespace UnityEngine
 		{
 			string method = enter ? "OnTriggerEnter" : "OnTriggerExit";
 			if (!a.enabled || !b.enabled) return;
-			foreach (Collider[] pair in new[] { new[] { a, b }, new[] { b, a } })
-				if (pair[0].gameObject.activeInHierarchy)
-					foreach (Component c in pair[0].gameObject.components.ToArray())
-						if (c is MonoBehaviour mb && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, method, pair[1]);
+			Deliver(a.gameObject, method, b);
+			Deliver(b.gameObject, method, a);
 		}
 
 		/// <summary>Delivers OnApplicationPause(paused) to every script, as a device does.</summary>
@@ -239,11 +237,16 @@ namespace UnityEngine
 
 		internal static void Send(GameObject go, string name, object arg)
 		{
-			if (!go.activeInHierarchy) return;
+			if (go.activeInHierarchy && !Deliver(go, name, arg)) Debug.LogError("SendMessage " + name + " has no receiver on " + go.name);
+		}
+
+		/// <summary>Calls the method on each script of an active object; false where none has it.</summary>
+		static bool Deliver(GameObject go, string name, object arg)
+		{
 			bool received = false;
 			foreach (Component c in go.components.ToArray())
-				if (c is MonoBehaviour mb && !mb.destroyed) received |= Call(mb, name, arg);
-			if (!received) Debug.LogError("SendMessage " + name + " has no receiver on " + go.name);
+				if (c is MonoBehaviour mb && !mb.destroyed && go.activeInHierarchy) received |= Call(mb, name, arg);
+			return received;
 		}
 
 		// ---- coroutines ----
