@@ -95,6 +95,7 @@ public class LevelRunTests : GameTest
 		Assert.Equal(Vector3.zero, PlayerObject.transform.position);
 		Assert.False(UIManager.manager.pauseMenu.activeSelf);
 		Assert.False(GameManager.isGamePaused);
+		Assert.True(UIManager.manager.GameStartObj.activeSelf);
 		NoErrors();
 	}
 }

@@ -31,6 +31,7 @@ public class SoundTests : GameTest
 
 		Restart("MainMenu");
 		Assert.True(SFXHandler.sfx.isGameMute());
+		Assert.Equal(0, AudioListener.volume);
 		Assert.True(UIManager.manager.sfxOff.activeSelf);
 		Assert.False(UIManager.manager.sfxOn.activeSelf);
 		Host.Send(UIManager.manager.gameObject, "SFXOn");

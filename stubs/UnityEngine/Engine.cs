@@ -95,6 +95,7 @@ namespace UnityEngine
 			QuitRequested = false;
 			Time.time = 0;
 			Time.frameCount = 0;
+			AudioListener.volume = 1f;
 			Application.loadedLevelName = string.Empty;
 			PlayerPrefs.Forget();
 		}
@@ -193,7 +194,7 @@ namespace UnityEngine
 			if (disable && mb != null && mb.awoken && mb.enabled && c.gameObject.activeInHierarchy) Call(mb, "OnDisable");
 			c.destroyed = true;
 			if (disable) c.gameObject.components.Remove(c);
-			if (mb != null)
+			if (!ReferenceEquals(mb, null))
 			{
 				mb.StopAllCoroutines();
 				if (mb.awoken) Call(mb, "OnDestroy");
