@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -7,7 +8,7 @@ public class EnemyTests : GameTest
 	static readonly string[] Order = { "noSpawn", "gramps", "babe", "beggar", "spikey", "skatey", "bully", "police", "superman" };
 
 	/// <summary>Sets the level's chances so that zone 1 spawns this NPC, and puts it near the player, inside the zone.</summary>
-	static EnemyAI Spawn(string type, string typeName)
+	static EnemyAI Spawn(string type, string typeName, bool nearPlayer = true)
 	{
 		LevelManager level = LevelManager.levelManager;
 		int k = System.Array.IndexOf(Order, type);
@@ -17,12 +18,43 @@ public class EnemyTests : GameTest
 		zone.SpawnNewEnemy(1);
 		EnemyAI enemy = zone.enemy1;
 		Assert.Equal(typeName, enemy.name);
+		if (!nearPlayer) return enemy;
 		Host.Contact(zone.gameObject, P.gameObject);
 		enemy.transform.position = P.transform.position + new Vector3(30, 0, 0);
 		return enemy;
 	}
 
 	static void Event(EnemyAI enemy, string name) { Host.Send(enemy.transform.Find("Model").gameObject, name); }
+
+	/// <summary>The NPC's agent carries it to where it was sent, and a frame runs.</summary>
+	static void Arrive(EnemyAI enemy)
+	{
+		enemy.transform.position = enemy.navMesh.destination;
+		Host.Frames(1);
+	}
+
+	[Fact]
+	public void AnNpcLeftAloneWalksItsPathAndGoesHomeAtTheEndAndTheZoneSpawnsTheNext()
+	{
+		StartLevel();
+		AIZone zone = EnemySpawnManager.enemyManager.zone1;
+		EnemyAI gramps = Spawn("gramps", "Gramps", false);
+		Host.Seconds(1);
+		Assert.Equal(zone.pathNodes[1].position, gramps.navMesh.destination);
+		Arrive(gramps);
+		Assert.Equal(zone.pathNodes[2].position, gramps.navMesh.destination);
+		Assert.Equal("Walk", gramps.enemyAnim.played.Last());
+		Arrive(gramps);
+		Assert.Same(gramps, zone.enemy1);
+
+		LevelManager.levelManager.grampsProbability = 0;
+		Host.Contact(gramps.gameObject, zone.pathNodes[2].gameObject);
+		Assert.False(gramps.gameObject.activeSelf);
+		Assert.Equal("Babe", zone.enemy1.name);
+		Assert.Equal(zone.pathNodes[0].position, zone.enemy1.transform.position);
+		Assert.Equal(zone.pathNodes[1].position, zone.enemy1.navMesh.destination);
+		NoErrors();
+	}
 
 	[Fact]
 	public void ZonesSpawnByTheLevelsChancesAndTheBeggarStealsGold()
@@ -117,11 +149,25 @@ public class EnemyTests : GameTest
 	}
 
 	[Fact]
-	public void ThePoliceArrestThePlayerAndTheRunEndsBusted()
+	public void ThePoliceGiveUpOnAPlayerWhoLeavesTheZoneAndArrestOneWhoStays()
 	{
 		PlayerPrefs.SetInt("Highway", 1);
 		StartLevel();
 		EnemyAI police = Spawn("police", "Police");
+		AIZone zone = EnemySpawnManager.enemyManager.zone1;
+		Host.Frames(1);
+		Assert.Contains("Spotted", police.enemyAnim.played);
+		Event(police, "Chase");
+		Host.Contact(zone.gameObject, P.gameObject, false);
+		Host.Frames(1);
+		Assert.Equal(new Vector2(0, .5f), police.emoticonGo.renderer.material.mainTextureOffset);
+		Assert.Equal(EnemyAI.EnemyStage.Patrol, police.enemyStage);
+		Assert.Equal(zone.pathNodes[1].position, police.navMesh.destination);
+		police.enemyAnim.played.Clear();
+		Host.Seconds(1);
+		Assert.DoesNotContain("Spotted", police.enemyAnim.played);
+
+		Host.Contact(zone.gameObject, P.gameObject);
 		Host.Frames(1);
 		Assert.Contains("Spotted", police.enemyAnim.played);
 		Event(police, "Chase");

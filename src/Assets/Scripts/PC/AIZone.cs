@@ -22,6 +22,12 @@ public class AIZone : MonoBehaviour {
 			enemyDied = false;
 			SpawnNewEnemy(1);
 		}
+		
+		// Send the NPC on from each node it reaches; the last node's trigger takes it home
+		if(enemy1 != null && nextNode < pathNodes.Count - 1 && enemy1.navMesh.destination == pathNodes[nextNode].position
+			&& Vector3.Distance(enemy1.transform.position, pathNodes[nextNode].position) < 1) {
+			NextPath1Node();
+		}
 	}
 	
 	void OnTriggerEnter(Collider other) {
@@ -34,6 +40,7 @@ public class AIZone : MonoBehaviour {
 	void OnTriggerExit(Collider other) {
 		if(other.gameObject.tag == "Player") {
 			playerInZone = false;
+			playerJustEntered = false;
 		}
 	}
 	
