@@ -40,6 +40,12 @@ public abstract class GameTest : IDisposable
 	{
 		StartAt(level);
 		if (setUp != null) setUp();
+		ReadySetGo();
+	}
+
+	/// <summary>The GameStart clip's events, then a frame.</summary>
+	protected static void ReadySetGo()
+	{
 		foreach (string step in new[] { "Freeze", "Ready", "Set", "Go", "Unfreeze" }) Host.Send(UIManager.manager.GameStartObj, step);
 		Host.Frames(1);
 	}

@@ -30,9 +30,16 @@ public class Magic8BallTests : GameTest
 	}
 
 	[Fact]
-	public void HeldAtTimeUpTheBallOpensAndTheFirstDropIsAChestItem()
+	public void HeldAtTimeUpTheBallOpensAndTheFirstDropIsAChestItemThatLeavesTheGold()
 	{
+		PlayerPrefs.SetInt("Gold", 1000);
 		StartLevel();
+		DropManager.dropInstance.Bonus(40);
+		for (int i = 0; i < 4; i++) P.DamagePlayer();
+		int gold = PlayerPrefs.GetInt("Gold");
+		Assert.InRange(gold, 590, 990);
+		Host.Send(UIManager.manager.gameObject, "Restart");
+		ReadySetGo();
 		HoldTheBall();
 		Host.Seconds(31);
 		Assert.True(UIManager.manager.powerupEffect.magic8Ball.activeSelf);
@@ -44,6 +51,7 @@ public class Magic8BallTests : GameTest
 		Assert.Contains("A gift is on the way", PopUpText.popUp.desp.text);
 		Assert.NotEqual("0", PlayerProfile.profileInstance.currentEquip.Split(',')[0]);
 		Assert.Equal(1, PlayerPrefs.GetInt("firsTimeDrop"));
+		Assert.Equal(gold, PlayerPrefs.GetInt("Gold"));
 
 		Host.Send(drop.gameObject, "ButtonClick");
 		Assert.False(P.magic8Ball);

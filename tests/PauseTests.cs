@@ -50,7 +50,7 @@ public class PauseTests : GameTest
 		StartAt("LevelNeighbourhood2");
 		Escape();
 		Assert.False(UI.pauseMenu.activeSelf);
-		foreach (string step in new[] { "Freeze", "Ready", "Set", "Go", "Unfreeze" }) Host.Send(UI.GameStartObj, step);
+		ReadySetGo();
 
 		Escape();
 		Host.Send(UI.gameObject, "GoToMainMenu");

@@ -118,6 +118,10 @@ public class PowerUpTests : GameTest
 		Assert.Equal(100, DropManager.dropInstance.GetSessionValue());
 		Host.Send(car.carAnim.gameObject, "BulkSmashCar");
 		Assert.Equal(new Vector3(1000, 1000, 1000), car.transform.position);
+		Car next = SendCar();
+		Host.Contact(P.gameObject, next.transform.Find("Side").gameObject);
+		Assert.Equal(Car.CarState.Stop, next.carState);
+		Assert.Equal(200, DropManager.dropInstance.GetSessionValue());
 		NoErrors();
 	}
 

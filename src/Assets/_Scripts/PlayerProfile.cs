@@ -192,7 +192,7 @@ public class PlayerProfile : MonoBehaviour {
 	public void BuyItem(string itemName, int cost) {		
 			invent += itemName; 
 			
-			gold-=cost;
+			gold = LoadCurrentGold() - cost;
 			PlayerPrefs.SetInt("Gold",gold);
 			
 			PlayerPrefs.SetString("Inventory", invent);

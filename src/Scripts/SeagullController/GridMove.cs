@@ -419,6 +419,7 @@ class GridMove : MonoBehaviour {
 				}
 				carRef.Accident();
 			} else if(playerRef.powerUp == Player.PowerUp.Hulk) {
+				isDead = false;
 				if(carRef._direction == Car.CarDirection.Left) {
 					ParticleManager.pManager.AccidentEffect(transform.position);
 					UIManager.manager.CamScreenShake();
