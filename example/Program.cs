@@ -47,9 +47,13 @@ public static class Program
 		foreach (Vector2 dir in new[] { new Vector2(0, 1), new Vector2(1, 0), new Vector2(0, 1) }) { Host.Swipe(dir); Host.Frames(8); }
 		Console.WriteLine("  swiped from " + before + " to " + player.transform.position);
 		int picked = 0;
-		foreach (GameObject coin in GameObject.FindGameObjectsWithTag("CoinDrop")) { Host.Contact(player, coin); picked++; }
+		for (int i = 0; i < 90; i++)
+		{
+			Host.Seconds(2);
+			foreach (GameObject coin in GameObject.FindGameObjectsWithTag("CoinDrop")) { Host.Contact(player, coin); picked++; }
+		}
 		Host.Frames(60);
-		Console.WriteLine("  picked " + picked + " coins: HUD shows " + DropManager.dropInstance.labelText.text + ", timer " + TimerCountDown.timeKeeper.GetComponent<UILabel>().text);
+		Console.WriteLine("  picked " + picked + " coins in three minutes: HUD shows " + DropManager.dropInstance.labelText.text + ", timer " + TimerCountDown.timeKeeper.GetComponent<UILabel>().text);
 		Host.Seconds(40);
 		PowerUpEffect effect = UIManager.manager.powerupEffect;
 		Console.WriteLine("  " + effect.powerupLabel.text);

@@ -120,7 +120,7 @@ public static class Scenes
 		Loading loading = Add<Loading>(Root("Loading"));
 		loading.loadTips = new List<string> { "Combo,Grab coins fast to multiply them", "Items,Helmets and jackets take a hit for you", "Cars,Slow-mo slows the traffic down" };
 		Blank(loading);
-		Hide(loading.playGameButton);
+		Hide(loading.playGameButton, loading.tips, loading.gameTutor);
 	}
 
 	static void MainMenu()
@@ -162,7 +162,7 @@ public static class Scenes
 		UIPopUp popUp = Blank(Add<UIPopUp>(Child(ui, "PopUp")));
 		Hide(popUp.popUpWindow);
 		Blank(manager, "powerupEffect", "triggerAchievemnt", "closeCall");
-		Hide(manager.goldCoin, manager.pauseMenu, manager.confirmQuit, manager.highScoreEffect);
+		Hide(manager.goldCoin, manager.pauseMenu, manager.confirmQuit, manager.highScoreEffect, manager.sfxOn, manager.sfxOff);
 		manager.goldSaved.enabled = false;
 	}
 
@@ -171,7 +171,9 @@ public static class Scenes
 		MilestoneObject milestone = Add<MilestoneObject>(Child(parent, header));
 		milestone.milestoneCode = code;
 		milestone.header = header;
-		return Blank(milestone, "labelCount");
+		Blank(milestone, "labelCount");
+		Hide(milestone.headerGO, milestone.labelGO);
+		return milestone;
 	}
 
 	static UnlockLevel Unlock(GameObject button, string level, int cost)
@@ -202,7 +204,7 @@ public static class Scenes
 		level.powerUplvl2Name = "Cop";
 		level.powerUplvl3Name = "police+";
 		level.lvlTxt = Label(cop.gameObject, "Level", "Lvl 1");
-		tabs.ItemTab();
+		Hide(tabs.itemTabInActive, tabs.skinTabActive, tabs.powerupTabActive, tabs.skinPage, tabs.powerupPage);
 	}
 
 	static UIItem Item(GameObject page, string id, int cost, bool powerUp = false)
@@ -218,7 +220,7 @@ public static class Scenes
 			Add<UILabel>(Child(item.buyButton2, "Background"));
 			Label(item.buyButton2, "Label", "Upgrade");
 			Blank(item, "equipButton", "unEquipButton", "equipped");
-			Hide(item.lvl2Go, item.lvl3Go);
+			Hide(item.lvl2Go, item.lvl3Go, item.enableItem);
 			return item;
 		}
 		item.equipButton = Child(go, "_EquipButton");
@@ -229,7 +231,7 @@ public static class Scenes
 		equip.otherButton = item.unEquipButton;
 		unEquip.otherButton = item.equipButton;
 		equip.equipButton = unEquip.equipButton = item.equipped;
-		Hide(item.equipped);
+		Hide(item.equipped, item.equipButton, item.unEquipButton, item.buyButton, item.enableItem);
 		return item;
 	}
 
@@ -240,8 +242,10 @@ public static class Scenes
 		Root("LookAtMe");
 		LevelAssets();
 		GameObject ground = Root("Ground");
-		for (int x = 0; x < 4; x++)
-			Child(ground, "Pavement" + x, true, "Pavement").transform.localPosition = new Vector3(x * 20, 0, 0);
+		// A drop spot on each grid cell of the pavement rows below and above the lanes
+		foreach (int z in new[] { -40, -20, 0, 100, 120, 140 })
+			for (int x = -200; x <= 200; x += 20)
+				Child(ground, "Pavement", true, "Pavement").transform.localPosition = new Vector3(x, 0, z);
 		foreach (string edge in new[] { "Top", "Bot", "Left", "Right", "SafeZone" }) Collider(ground, edge);
 
 		LevelManager level = Add<LevelManager>(Root("LevelManager"));
@@ -295,10 +299,15 @@ public static class Scenes
 		manager.pacmanToggle = Child(ui, "Joystick");
 		Add<Swipe>(manager.pacmanToggle);
 		manager.powerupEffect = Blank(Add<PowerUpEffect>(Child(ui, "PowerUpEffect")));
-		Hide(manager.powerupEffect.bustedMode, manager.powerupEffect.timeupGO, manager.powerupEffect.magic8Ball);
+		PowerUpEffect effect = manager.powerupEffect;
+		Hide(effect.bulkMode, effect.policeMode, effect.ghostMode, effect.payneMode, effect.bustedMode, effect.magic8Ball, effect.timeupGO,
+			effect.bulkText, effect.policeText, effect.ghostText, effect.payneText, effect.magicballText, effect.bustedTxt, effect.timeUpTxt,
+			effect.scoreTxt, effect.bulkRibbon1, effect.bulkRibbon2, effect.spookyRibbon1, effect.spookyRibbon2, effect.endGameRibbon1,
+			effect.endGameRibbon2, effect.timeupRibbon1, effect.timeupRibbon2, effect.spookyGlow);
 		manager.triggerAchievemnt = Blank(Add<MilestoneUnlock>(Child(ui, "MilestoneUnlock")));
+		Hide(manager.triggerAchievemnt.gold, manager.triggerAchievemnt.silver, manager.triggerAchievemnt.bronze);
 		CloseCallAnim closeCall = manager.closeCall = Add<CloseCallAnim>(Child(ui, "CloseCall"));
-		closeCall.text = new List<GameObject> { Child(closeCall.gameObject, "Close call!"), Child(closeCall.gameObject, "Phew!") };
+		closeCall.text = new List<GameObject> { Child(closeCall.gameObject, "Close call!", false), Child(closeCall.gameObject, "Phew!", false) };
 		manager.GameStartObj = Child(ui, "GameStart");
 		Add<GameStart>(manager.GameStartObj);
 		manager.powerUpBG = Child(ui, "PowerUpBG");
@@ -319,7 +328,8 @@ public static class Scenes
 		report.bestScorePopupTxt.text = "0";
 		Add<AccidentReportBestScore>(manager.accidentReport);
 		Add<NewBestScoreTap>(report.newBest);
-		Hide(report.topScoreTab, report.doublyDouble, report.tipsBG, report.reportGo, report.timeUpGo, report.wackedGo, report.bustedGo);
+		Hide(report.topScoreTab, report.doublyDouble, report.tipsBG, report.reportGo, report.timeUpGo, report.wackedGo, report.bustedGo,
+			report.tip1, report.tip2, report.tip3, report.tip4, report.tip5, report.tip6, report.OverAllBG, report.OverAllBG2, report.level2Dmg);
 		manager.magic8ballScreen = Child(ui, "Magic8BallScreen", false);
 		Magic8Ball ball = Blank(Add<Magic8Ball>(Child(manager.magic8ballScreen, "Magic8Ball")), "ball");
 		ball.ball = Blank(Add<BallDrop>(Child(ball.gameObject, "BallDrop")));
@@ -330,7 +340,7 @@ public static class Scenes
 			ball.ball.double2x, ball.ball.chest, ball.ball.fortune, ball.ball.button, ball.ball.PopUpbutton, ball.ball.tapToConti);
 		Blank(manager, "creditsAnim", "creditsButtonAnim", "creditsBackButtonAnim");
 		Hide(manager.pauseMenu, manager.confirmQuit, manager.timeSlowScreenEffect, manager.spookyScreenEffect,
-			manager.magic8BallScreenEffect, manager.hulkScreenEffect, manager.policeScreenEffect, manager.highScoreEffect);
+			manager.magic8BallScreenEffect, manager.hulkScreenEffect, manager.policeScreenEffect, manager.highScoreEffect, manager.sfxOn, manager.sfxOff);
 		foreach (string item in new[] { "bikerhelm", "n7", "gladitor", "bucket", "cyclops", "sucker" })
 			Add<PauseMenuEquip>(Child(manager.pauseMenu, "Equip " + item)).itemName = item;
 		GameObject combo = Child(ui, "Combo");
@@ -341,6 +351,8 @@ public static class Scenes
 		Hide(comboText.combo3x, comboText.combo5x, comboText.combo8x, comboText.combo10x);
 
 		PopUpText popUpText = Blank(Add<PopUpText>(Root("PopUpText")));
+		Hide(popUpText.voltron, popUpText.gladitor, popUpText.googles, popUpText.bandana, popUpText.suction, popUpText.jacket,
+			popUpText.farewell, popUpText.insurance, popUpText.randomBakwas, popUpText.twiceAsNice, popUpText.secondRun, popUpText.bonanza);
 		Add<ParticleManager>(Root("ParticleManager"));
 
 		GameObject drops = Root("DropManager");
@@ -388,7 +400,6 @@ public static class Scenes
 	static Car Car(GameObject garage, string name, Car.CarType type)
 	{
 		GameObject go = Child(garage, name);
-		go.transform.position = new Vector3(1000, 1000, 1000);
 		Add<Rigidbody>(go).isKinematic = true;
 		Add<AudioSource>(go);
 		GameObject vehicle = Child(go, "Vehicle");
@@ -402,6 +413,7 @@ public static class Scenes
 		car.carType = type;
 		car.shadowLeft = Child(go, "ShadowLeft", false);
 		car.shadowRight = Child(go, "ShadowRight", false);
+		go.transform.position = new Vector3(1000, 1000, 1000);
 		return car;
 	}
 
@@ -483,7 +495,7 @@ public static class Scenes
 	{
 		GameObject set = Engine.Asset(name);
 		set.SetActive(false);
-		if (name.Contains("4square") || name.Contains("Foursquare")) set.tag = "Multiples";
+		if (name.ToLower().Contains("4square") || name.Contains("Foursquare")) set.tag = "Multiples";
 		CoinParent parent = Add<CoinParent>(set);
 		int count = name.EndsWith("3") ? 3 : name.EndsWith("4") || set.tag == "Multiples" ? 4 : name.ToLower().Contains("zigzag") || name.Contains("Zingzag") ? 5 : 1;
 		parent.coinCount = count;

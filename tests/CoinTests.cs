@@ -63,7 +63,7 @@ public class CoinTests : GameTest
 		Vector3[] pavements = GameObject.FindGameObjectsWithTag("Pavement").Select(p => p.transform.localPosition + new Vector3(0, 6, 0)).ToArray();
 		bool onPavement = pavements.Contains(spot);
 		Assert.True(onPavement || drops.specialDropLocationList.Any(s => spot.y == s.transform.localPosition.y + 6));
-		Assert.Equal(onPavement ? 3 : 4, drops.dropLocationList.Count);
+		Assert.Equal(pavements.Length - (onPavement ? 1 : 0), drops.dropLocationList.Count);
 		Host.Contact(PlayerObject, Coins()[0]);
 		Assert.Equal(15, drops.GetSessionValue());
 
@@ -74,6 +74,21 @@ public class CoinTests : GameTest
 		Host.Send(coin.transform.Find("Coin").gameObject, "Disappear");
 		Assert.True(coin.activeSelf);
 		Assert.Equal(1, drops.dropCoinCount);
+		NoErrors();
+	}
+
+	[Fact]
+	public void AThreeMinuteRunPickingEverySetKeepsDroppingCoins()
+	{
+		StartLevel();
+		for (int i = 0; i < 90; i++)
+		{
+			Host.Seconds(2);
+			GameObject[] coins = Coins();
+			Assert.NotEmpty(coins);
+			foreach (GameObject coin in coins) Host.Contact(PlayerObject, coin);
+		}
+		Assert.NotEmpty(Coins());
 		NoErrors();
 	}
 

@@ -87,7 +87,7 @@ public class PowerUpTests : GameTest
 		PlayerPrefs.SetString("Inventory", "Copspolice+");
 		StartLevel();
 		PickUp(DropPowerUp("Cop"));
-		Assert.True(P.cop.activeSelf && !P.player.activeSelf);
+		Assert.True(P.cop.activeSelf && !P.player.activeSelf && UI.powerupEffect.policeMode.activeSelf);
 		Car car = SendCar();
 		int before = DropManager.dropInstance.GetSessionValue();
 		Host.Contact(car.transform.Find("Deccel").gameObject, P.gameObject);
@@ -109,7 +109,7 @@ public class PowerUpTests : GameTest
 		StartLevel();
 		PickUp(DropPowerUp("Hulk"));
 		Assert.Equal(Player.PowerUp.Hulk, P.powerUp);
-		Assert.True(P.hulk.activeSelf);
+		Assert.True(P.hulk.activeSelf && UI.powerupEffect.bulkMode.activeSelf);
 		Car car = SendCar();
 		Host.Contact(P.gameObject, car.transform.Find("Front").gameObject);
 		Assert.False(P.isAlive());
@@ -131,7 +131,7 @@ public class PowerUpTests : GameTest
 		PlayerPrefs.SetInt("LevelCityStreet2", 1);
 		StartLevel();
 		PickUp(DropPowerUp("Etheral"));
-		Assert.True(P.ethereal.activeSelf && !P.player.activeSelf);
+		Assert.True(P.ethereal.activeSelf && !P.player.activeSelf && UI.powerupEffect.ghostMode.activeSelf);
 		Host.Contact(P.gameObject, SendCar().transform.Find("Front").gameObject);
 		Assert.False(P.isAlive());
 		Host.Seconds(16);
