@@ -275,6 +275,7 @@ public static class Scenes
 			lane.lanePos = new Vector3(i % 2 == 0 ? -200 : 200, 0, i * 20);
 			lane.laneMinMaxList = Repeat("1.5,4", 10);
 			TweenScale signal = (TweenScale)typeof(CarGarage).GetField("signalTween" + i).GetValue(garage);
+			signal.enabled = false;
 			Add<EnableSignal>(Collider(lane.gameObject, "SignalOn")).signal = signal;
 			Add<DisableSignal>(Collider(lane.gameObject, "SignalOff")).signal = signal.gameObject;
 			Blank(Add<Warning>(Collider(lane.gameObject, "Warning")));
@@ -361,6 +362,8 @@ public static class Scenes
 		dropManager.coinAnim = dropManager.labelText.animation;
 		dropManager.poolManagerCache = Add<PoolingManager>(Child(drops, "Pool"));
 		dropManager.specialDropLocationList = new[] { Child(drops, "Special1"), Child(drops, "Special2") };
+		dropManager.specialDropLocationList[0].transform.localPosition = new Vector3(100, 0, 20);
+		dropManager.specialDropLocationList[1].transform.localPosition = new Vector3(-60, 0, 40);
 
 		GameObject enemies = Root("EnemySpawnManager");
 		EnemySpawnManager spawn = Add<EnemySpawnManager>(enemies);

@@ -22,17 +22,15 @@ public class UIScrollBar : MonoBehaviour
 
 public class UISpriteAnimation : MonoBehaviour { }
 
-/// <summary>A tween that has no frames to run: it keeps whether it runs, and which way.</summary>
+/// <summary>A tween that has no frames to run: it keeps whether it runs.</summary>
 public class UITweener : MonoBehaviour
 {
-	public bool playsForward = true;
 	public bool atStart = true;
 
 	public void Reset() { atStart = true; }
 
 	public void Play(bool forward)
 	{
-		playsForward = forward;
 		atStart = false;
 		enabled = true;
 	}

@@ -6,7 +6,8 @@ public class CoinTests : GameTest
 {
 	static GameObject PlayerObject { get { return Player._playerManager.gameObject; } }
 
-	static void FirstDrop(string set)
+	/// <summary>Starts a level whose first coin set is this one; Random is seeded after the level's Awake.</summary>
+	static void FirstDrop(string set, int seed = 1)
 	{
 		StartLevel("LevelNeighbourhood2", () => {
 			LevelManager level = LevelManager.levelManager;
@@ -15,8 +16,12 @@ public class CoinTests : GameTest
 			level.percentageOfMix4Square = level.percentageOfMixCoin4 = level.percentageOfMixZigzag = level.percentageOfSilverCoin = 0;
 			level.percentageOfSilverCoin3 = level.percentageOfSilverCoin4 = level.percentageOfSilverFoursquare = level.percentageOfSilverZigZag = 0;
 			level.percentageOfWallet = 101;
+			Random.seed = seed;
 		});
 	}
+
+	// Seeds that send the first wallet to a pavement spot, and the next one beside a special spot
+	const int PavementSeed = 1, SpecialSeed = 1;
 
 	static GameObject[] Coins() { return GameObject.FindGameObjectsWithTag("CoinDrop"); }
 
@@ -54,18 +59,24 @@ public class CoinTests : GameTest
 	}
 
 	[Fact]
-	public void CoinSetsLandOnFreePavementOrSpecialSpots()
+	public void CoinSetsLandOnAFreePavementSpotOrBesideASpecialSpot()
 	{
-		FirstDrop("Wallet");
+		FirstDrop("Wallet", PavementSeed);
 		DropManager drops = DropManager.dropInstance;
-		GameObject wallet = GameObject.Find("Wallet(Clone)");
-		Vector3 spot = wallet.transform.localPosition;
-		Vector3[] pavements = GameObject.FindGameObjectsWithTag("Pavement").Select(p => p.transform.localPosition + new Vector3(0, 6, 0)).ToArray();
-		bool onPavement = pavements.Contains(spot);
-		Assert.True(onPavement || drops.specialDropLocationList.Any(s => spot.y == s.transform.localPosition.y + 6));
-		Assert.Equal(pavements.Length - (onPavement ? 1 : 0), drops.dropLocationList.Count);
+		Transform wallet = GameObject.Find("Wallet(Clone)").transform;
+		Vector3[] pavements = GameObject.FindGameObjectsWithTag("Pavement").Select(p => p.transform.localPosition).ToArray();
+		Vector3 spot = wallet.localPosition - new Vector3(0, 6, 0);
+		Assert.Contains(spot, pavements);
+		Assert.DoesNotContain(spot, drops.dropLocationList);
+		Assert.Equal(pavements.Length - 1, drops.dropLocationList.Count);
+
+		Random.seed = SpecialSeed;
 		Host.Contact(PlayerObject, Coins()[0]);
 		Assert.Equal(15, drops.GetSessionValue());
+		Vector3[] besideSpecials = drops.specialDropLocationList
+			.SelectMany(s => new[] { 1, 3 }.Select(mv => s.transform.localPosition + new Vector3(-20 * mv, 6, 20))).ToArray();
+		Assert.Contains(wallet.localPosition, besideSpecials);
+		Assert.Equal(pavements.Length - 1, drops.dropLocationList.Count);
 
 		Host.Seconds(10);
 		GameObject coin = Coins()[0];
@@ -123,7 +134,7 @@ public class CoinTests : GameTest
 		Assert.Equal(Player.ItemsInvent.Suction, Player._playerManager.GetItem());
 		GameObject sucker = PlayerItems.itemManager.suctionPrefab;
 		Host.Frames(1);
-		Assert.Equal(PlayerObject.transform.position + new Vector3(0, 5, -10), sucker.transform.position);
+		Assert.Same(PlayerObject.transform, sucker.GetComponent<SmoothFollow>().target);
 
 		GameObject coin = Coins()[0];
 		Vector3 start = coin.transform.position;

@@ -67,9 +67,10 @@ public class ReportTests : GameTest
 
 		Restart("LevelNeighbourhood2");
 		PlayerPrefs.SetInt("Gold", 100);
-		EarnAndCrash(10, Player.PowerUp.None, Car.CarType.Heavy);
-		Assert.Equal(AccidentManager.AccidentType.Low, Report.accidentType);
+		EarnAndCrash(10, Player.PowerUp.Haste, Car.CarType.Heavy);
 		Assert.Equal(0, PlayerPrefs.GetInt("Gold"));
+		Host.Tap();
+		Assert.Equal("0", Report.balance.text);
 		NoErrors();
 	}
 

@@ -54,7 +54,10 @@ public class StoreTests : GameTest
 		Assert.True(helm.equipButton.activeSelf);
 		Assert.False(helm.unEquipButton.activeSelf || helm.equipped.activeSelf);
 
+		StoreTabs tabs = UI.store.GetComponent<StoreTabs>();
 		Host.Send(UI.store, "SkinTab");
+		Assert.True(tabs.skinPage.activeSelf && tabs.skinTabActive.activeSelf);
+		Assert.False(tabs.itemPage.activeSelf || tabs.powerupPage.activeSelf);
 		Host.Frames(1);
 		Host.Send(zombie.equipButton, "OnClick");
 		Assert.Equal("n7,skinzombie", PlayerPrefs.GetString("Equips"));
@@ -76,7 +79,11 @@ public class StoreTests : GameTest
 		PlayerPrefs.SetInt("LevelCityStreet2", 1);
 		StartAt("MainMenu");
 		UIItem cop = Item("Cop");
+		StoreTabs tabs = UI.store.GetComponent<StoreTabs>();
+		Assert.Equal("1500", UI.store.transform.Find("MyGold").GetComponent<UILabel>().text);
 		Host.Send(UI.store, "PowerTab");
+		Assert.True(tabs.powerupPage.activeSelf && tabs.skinTabInActive.activeSelf);
+		Assert.False(tabs.itemPage.activeSelf || tabs.skinPage.activeSelf);
 		Host.Send(cop.gameObject, "ConfirmUp2");
 		Assert.Equal("Not enough gold!", UIPopUp.popUp.popUpText.text);
 		Host.Send(cop.gameObject, "ConfirmUp1");
@@ -99,22 +106,6 @@ public class StoreTests : GameTest
 		Assert.True(cop.enableItem.activeSelf);
 		Assert.True(cop.lvl3Go.activeSelf);
 		Assert.Equal("Lvl 3", cop.GetComponent<PowerUpLevel>().lvlTxt.text);
-		NoErrors();
-	}
-
-	[Fact]
-	public void TabsSwitchPagesAndGoldLabelReadsSavedGold()
-	{
-		PlayerPrefs.SetInt("Gold", 42);
-		StartAt("MainMenu");
-		StoreTabs tabs = UI.store.GetComponent<StoreTabs>();
-		Assert.Equal("42", UI.store.transform.Find("MyGold").GetComponent<UILabel>().text);
-		Host.Send(UI.store, "SkinTab");
-		Assert.True(tabs.skinPage.activeSelf && tabs.skinTabActive.activeSelf);
-		Assert.False(tabs.itemPage.activeSelf || tabs.powerupPage.activeSelf);
-		Host.Send(UI.store, "PowerTab");
-		Assert.True(tabs.powerupPage.activeSelf && tabs.skinTabInActive.activeSelf);
-		Assert.False(tabs.skinPage.activeSelf);
 		NoErrors();
 	}
 

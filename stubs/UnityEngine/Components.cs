@@ -7,7 +7,6 @@ namespace UnityEngine
 {
 	public class AnimationState
 	{
-		public string name;
 		public float speed = 1f;
 		public static implicit operator bool(AnimationState s) { return s != null; }
 	}
@@ -25,7 +24,7 @@ namespace UnityEngine
 			get
 			{
 				AnimationState state;
-				if (!states.TryGetValue(clip, out state)) states[clip] = state = new AnimationState { name = clip };
+				if (!states.TryGetValue(clip, out state)) states[clip] = state = new AnimationState();
 				return state;
 			}
 		}
@@ -96,15 +95,14 @@ namespace UnityEngine
 	{
 		public float speed;
 		public Vector3 destination;
-		public bool isStopped;
 		public bool SetDestination(Vector3 target) { destination = target; return true; }
-		public void Stop() { isStopped = true; }
-		public void Resume() { isStopped = false; }
+		public void Stop() { } // nothing moves here
+		public void Resume() { }
 	}
 
 	public class Camera : Behaviour
 	{
-		public static Camera main
+		public static Camera mainCamera
 		{
 			get
 			{
@@ -113,7 +111,5 @@ namespace UnityEngine
 				return null;
 			}
 		}
-
-		public static Camera mainCamera { get { return main; } }
 	}
 }

@@ -7,7 +7,7 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Escape }
+	public enum KeyCode { Escape }
 
 	public static class Time
 	{
@@ -76,17 +76,17 @@ namespace UnityEngine
 
 		internal static void Forget() { values = null; }
 
-		public static int GetInt(string key, int defaultValue = 0)
+		public static int GetInt(string key)
 		{
 			string v;
 			int i;
-			return Values.TryGetValue(key, out v) && int.TryParse(v, out i) ? i : defaultValue;
+			return Values.TryGetValue(key, out v) && int.TryParse(v, out i) ? i : 0;
 		}
 
-		public static string GetString(string key, string defaultValue = "")
+		public static string GetString(string key)
 		{
 			string v;
-			return Values.TryGetValue(key, out v) ? v : defaultValue;
+			return Values.TryGetValue(key, out v) ? v : string.Empty;
 		}
 
 		public static void SetInt(string key, int value) { SetString(key, value.ToString()); }

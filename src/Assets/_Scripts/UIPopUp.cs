@@ -15,7 +15,6 @@ public class UIPopUp : MonoBehaviour {
 	public GameObject popUpWindow;
 	public UILabel popUpText;
 	public GameObject yesButton;
-	public GameObject noButton;
 	
 	private PopUpType popUpType = PopUpType.None;
 	private UIItem currentItem;
@@ -29,7 +28,6 @@ public class UIPopUp : MonoBehaviour {
 		currentItem = item;
 		popUpText.text = text;
 		yesButton.SetActive(type != PopUpType.NoFunds);
-		noButton.SetActive(true);
 		InitPopUp(true);
 	}
 	
