@@ -7,7 +7,7 @@ public class EnemyTests : GameTest
 	static Player P { get { return Player._playerManager; } }
 	static readonly string[] Order = { "noSpawn", "gramps", "babe", "beggar", "spikey", "skatey", "bully", "police", "superman" };
 
-	/// <summary>Sets the level's chances so that zone 1 spawns this NPC, and puts it near the player, inside the zone.</summary>
+	/// <summary>Sets the level's chances so that zone 1 spawns this NPC and, if asked, puts it near the player, inside the zone.</summary>
 	static EnemyAI Spawn(string type, string typeName, bool nearPlayer = true)
 	{
 		LevelManager level = LevelManager.levelManager;
