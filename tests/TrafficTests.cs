@@ -114,13 +114,27 @@ public class TrafficTests : GameTest
 		NoErrors();
 	}
 
-	[Fact]
-	public void ACarHittingThePlayerEndsTheRunInAnAccident()
+	[Theory]
+	[InlineData("bikerhelm")]
+	[InlineData("gladitor")]
+	public void AHelmetTakesATrucksHitThenACarSidePushesBackAndTheNextHitEndsTheRunInAnAccident(string helmet)
 	{
+		PlayerPrefs.SetString("Inventory", helmet);
+		PlayerPrefs.SetString("Equips", helmet + ",0");
 		StartLevel();
+		ParkAll();
+		CarChances("0,0,100,0");
+		Car truck = SendCar(CarGarage.carGarage.carHighList, new Vector3(200, 0, 20), new Vector3(-1, 0, 0));
+		Host.Contact(Player._playerManager.gameObject, Part(truck, "Front"));
+		Assert.Equal(Player.ItemsInvent.None, Player._playerManager.GetItem());
+		Assert.DoesNotContain("VehicleCrash", truck.carAnim.animation.played);
 		ParkAll();
 		CarChances("0,100,0,0");
 		Car van = SendCar(CarGarage.carGarage.carMidList, new Vector3(200, 0, 20), new Vector3(-1, 0, 0));
+		Host.Swipe(new Vector2(0, 1));
+		Host.Contact(Player._playerManager.gameObject, Part(van, "Side"));
+		Host.Frames(10);
+		Assert.Equal(Vector3.zero, Player._playerManager.transform.position);
 		Host.Contact(Player._playerManager.gameObject, Part(van, "Front"));
 		Assert.True(Player._playerManager.isAlive());
 		Assert.Contains("VehicleCrash", van.carAnim.animation.played);

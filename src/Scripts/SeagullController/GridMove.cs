@@ -398,12 +398,14 @@ class GridMove : MonoBehaviour {
 						PlayerProfile.profileInstance.SetSessionProgress("tankCar", string.Empty, 1);
 					}
 					playerRef.SetItem(Player.ItemsInvent.None);
+					isDead = false;
 					return;
 				} else if(playerRef.GetItem() == Player.ItemsInvent.Gladiator) {
 					if(PlayerProfile.profileInstance != null) {
 						PlayerProfile.profileInstance.SetSessionProgress("tankCar", string.Empty, 1);
 					}
 					playerRef.SetItem(Player.ItemsInvent.None);
+					isDead = false;
 					return;
 				}
 				playerRef.transform.LookAt(other.transform.position);
