@@ -73,6 +73,7 @@ public class TrafficTests : GameTest
 	[Fact]
 	public void LanesSpawnFasterAsTheLevelGoesOn()
 	{
+		Random.seed = 1;
 		StartLevel();
 		LaneBehaviour lane = GameObject.Find("Lane1").GetComponent<LaneBehaviour>();
 		for (int i = 1; i < 10; i++) lane.laneMinMaxList[i] = "0.1,0.1";
