@@ -124,7 +124,7 @@ public class TrafficTests : GameTest
 		PlayerPrefs.SetString("Equips", helmet + ",0");
 		StartLevel();
 		ParkAll();
-		CarChances("0,0,100,0");
+		CarChances("0,1,99,0"); // with no mid chance the garage keeps the old mid threshold
 		Car truck = SendCar(CarGarage.carGarage.carHighList, new Vector3(200, 0, 20), new Vector3(-1, 0, 0));
 		Host.Contact(Player._playerManager.gameObject, Part(truck, "Front"));
 		Assert.Equal(Player.ItemsInvent.None, Player._playerManager.GetItem());
