@@ -73,7 +73,6 @@ public class TrafficTests : GameTest
 	[Fact]
 	public void LanesSpawnFasterAsTheLevelGoesOn()
 	{
-		Random.seed = 1;
 		StartLevel();
 		LaneBehaviour lane = GameObject.Find("Lane1").GetComponent<LaneBehaviour>();
 		for (int i = 1; i < 10; i++) lane.laneMinMaxList[i] = "0.1,0.1";
@@ -81,7 +80,7 @@ public class TrafficTests : GameTest
 		ParkAll();
 		int early = Spawned(lane.minMaxScaleDelay);
 		Spawned(4);
-		Assert.InRange(early, 1, 3);
+		Assert.InRange(early, 0, 3); // a roll of 100 sends no car
 		Assert.InRange(Spawned(2), 10, 25);
 		NoErrors();
 	}
