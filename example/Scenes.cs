@@ -334,8 +334,6 @@ public static class Scenes
 		manager.magic8ballScreen = Child(ui, "Magic8BallScreen", false);
 		Magic8Ball ball = Blank(Add<Magic8Ball>(Child(manager.magic8ballScreen, "Magic8Ball")), "ball");
 		ball.ball = Blank(Add<BallDrop>(Child(ball.gameObject, "BallDrop")));
-		ball.ball.revivePercentage = 25; ball.ball.insurancePercentage = 37.5f; ball.ball.bonus100Percentage = 50;
-		ball.ball.bonus500Percentage = 62.5f; ball.ball.bonus1000Percentage = 75; ball.ball.doublePercentage = 87.5f;
 		Hide(ball.questionTxt, ball.bg, ball.blueBG, ball.go);
 		Hide(ball.ball.bonusCoins100, ball.ball.bonusCoins500, ball.ball.bonusCoins1000, ball.ball.revive, ball.ball.insurance,
 			ball.ball.double2x, ball.ball.chest, ball.ball.fortune, ball.ball.button, ball.ball.PopUpbutton, ball.ball.tapToConti);

@@ -249,7 +249,7 @@ public class AccidentManager : MonoBehaviour {
 			
 		}
 		
-		if (chingChingChing1 != -1f || chingChingChing1 != -2f || chingChingChing3 != -1f)
+		if (chingChingChing1 != -1f || chingChingChing2 != -1f || chingChingChing3 != -1f)
 		{
 			if (Input.GetMouseButtonDown(0))
 			ReportTouch();	

@@ -200,7 +200,7 @@ public class Car : MonoBehaviour {
 	public void StopCar() {
 			carAnim.animation.Play("VehicleStop");
 			carAnim.transform.localPosition = new Vector3(0,0,0);
-			carAnim.transform.localRotation = new Quaternion (0, 0, 0, 0); 
+			carAnim.transform.localRotation = Quaternion.identity; 
 			carState = CarState.Stop;
 			carRigidBody.isKinematic = true;
 	}

@@ -219,7 +219,7 @@ public class CarGarage : MonoBehaviour {
 	
 	public void InitCar(Vector3 pos, Vector3 direction, int laneIndex)
 	{
-		int randomNo = Random.Range(0,9999999)%100 + 1;
+		int randomNo = Random.Range(0,9999999)%100;
 		
 		if(randomNo >= 0 && randomNo < probabilityForLow)
 		{

@@ -384,6 +384,7 @@ public class DropManager : MonoBehaviour {
 			{
 				clone = poolManagerCache.LoadPower("Hulk");
 			}else{
+				powerUptimer = 0f;
 				return;
 			}
 

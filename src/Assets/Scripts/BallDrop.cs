@@ -64,35 +64,41 @@ public class BallDrop : MonoBehaviour
             PlayerPrefs.SetInt("firsTimeDrop", 1);
             return;
         }
+		float reviveTop = fortuneDropPercentage + revivePercentage;
+		float insuranceTop = reviveTop + insurancePercentage;
+		float bonus100Top = insuranceTop + bonus100Percentage;
+		float bonus500Top = bonus100Top + bonus500Percentage;
+		float bonus1000Top = bonus500Top + bonus1000Percentage;
+		float doubleTop = bonus1000Top + doublePercentage;
 		if (perc > 0 && perc <= fortuneDropPercentage)
 		{
 			TryAgain();
 		}
-		else if (perc > fortuneDropPercentage && perc <= revivePercentage)
+		else if (perc > fortuneDropPercentage && perc <= reviveTop)
 		{
 			Revive();
 		}
-		else if (perc > revivePercentage && perc <= insurancePercentage)
+		else if (perc > reviveTop && perc <= insuranceTop)
 		{
 			Insurance();
 		}
-		else if (perc > insurancePercentage && perc <= bonus100Percentage)
+		else if (perc > insuranceTop && perc <= bonus100Top)
 		{
 			BonusCoins("100");
 		}
-		else if (perc > bonus100Percentage && perc <= bonus500Percentage)
+		else if (perc > bonus100Top && perc <= bonus500Top)
 		{
 			BonusCoins("500");
 		}
-		else if (perc > bonus500Percentage && perc <= bonus1000Percentage)
+		else if (perc > bonus500Top && perc <= bonus1000Top)
 		{
 			BonusCoins("1000");
 		}
-		else if (perc > bonus1000Percentage && perc <= doublePercentage)
+		else if (perc > bonus1000Top && perc <= doubleTop)
 		{
 			DoublyDouble();
 		}
-		else if (perc > doublePercentage)
+		else if (perc > doubleTop)
 		{
 			ChestItemDrop();
 		}
@@ -298,7 +304,7 @@ public class BallDrop : MonoBehaviour
             }
             else if (ballType == Magic8BallType.Bonus1000)
             {
-                DropManager.dropInstance.Bonus(2000);
+                DropManager.dropInstance.Bonus(2500);
                 GGit();
             }
             else if (ballType == Magic8BallType.Insurance)
@@ -322,6 +328,8 @@ public class BallDrop : MonoBehaviour
 			revive.SetActive(false);
 			insurance.SetActive(false);
 			fortune.SetActive(false);
+			chest.SetActive(false);
+			double2x.SetActive(false);
 			button.SetActive(false);
 
 		}

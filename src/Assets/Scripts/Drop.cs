@@ -75,7 +75,8 @@ public class Drop : MonoBehaviour
         {
             return;
         }
-        dropCount += Time.deltaTime;
+        if (dropCount != -1)
+            dropCount += Time.deltaTime;
         if (dropCount > dropTimer && dropCount != -1 && powerType != PowerUpType.None)
         {
             dropCount = -1;

@@ -45,6 +45,8 @@ public class EnemySpawnManager : MonoBehaviour
         {
             enemyProbabilityString = LevelManager.levelManager.enemyTypeProbabilityList[LevelManager.levelManager.GetLevelNumber()];
         }
+        else
+            return;
 
         string[] tempArray = enemyProbabilityString.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 

@@ -297,10 +297,11 @@ public class LevelManager : MonoBehaviour
         if (coinProbabilityList.Count <= 0)
             return;
 
-        if (currentLevel > 4)
-            currentLevel = 4;
+        int coinLevel = currentLevel;
+        if (coinLevel > 4)
+            coinLevel = 4;
 
-        string line = coinProbabilityList[currentLevel];
+        string line = coinProbabilityList[coinLevel];
         string[] tempArray = line.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 
         int a = int.Parse(tempArray[0]);

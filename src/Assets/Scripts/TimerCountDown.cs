@@ -88,8 +88,8 @@ public class TimerCountDown : MonoBehaviour
             {
                 triggerAnim = false;
                 timerColor.enabled = false;
-                timerColor.color = new Color(246, 194, 8, 255);
-                timerText.color = new Color(255, 255, 255, 255);
+                timerColor.color = new Color(246 / 255f, 194 / 255f, 8 / 255f, 1);
+                timerText.color = new Color(1, 1, 1, 1);
                 timerAnim.Play("TimerStop");
                 SFXHandler.sfx.StopChannel("TimeLeft");
             }

@@ -44,8 +44,8 @@ public class UIItem : MonoBehaviour {
 				lvl1Go.SetActive(false);
 				lvl2Go.SetActive(false);
 				lvl3Go.SetActive(true);
-				buyButton2.transform.Find("Background").GetComponent<UILabel>().color = new Color(175,175,175,255);
-				buyButton2.transform.Find("Label").GetComponent<UILabel>().color = new Color(255,219,0,255);
+				buyButton2.transform.Find("Background").GetComponent<UILabel>().color = new Color(175/255f,175/255f,175/255f,1);
+				buyButton2.transform.Find("Label").GetComponent<UILabel>().color = new Color(1,219/255f,0,1);
 				buyButton2.transform.Find("Label").GetComponent<UILabel>().text = "Maxed!";
 			}
 		}

@@ -32,6 +32,7 @@ public class PlayerProfile : MonoBehaviour {
         }
 		else {
 			Destroy(this.gameObject);
+			return;
 		}
 		DontDestroyOnLoad(this.gameObject);
 			Input.multiTouchEnabled = true;

@@ -330,6 +330,7 @@ public class PowerUpEffect : MonoBehaviour {
 				
 				if(tempCounter > 0) {				
 					tempCounter-=decrement;
+					if(tempCounter < 0) tempCounter = 0;
 				
 					chingLabel.text = ""+ tempCounter;
 				}

@@ -95,7 +95,7 @@ class GridMove : MonoBehaviour {
 		this.moveSpeed += boostSpeed;
 		if(this.moveSpeed > 210 && hasteMode == true) {
 			this.moveSpeed = 210;
-		} else if(this.moveSpeed > 200){
+		} else if(this.moveSpeed > 200 && hasteMode == false){
 			this.moveSpeed = 200;
 		}	
 	}
@@ -212,6 +212,7 @@ class GridMove : MonoBehaviour {
 		if(dir != 0){
 			lookAtDir = (new Vector3((dir*90),0,0));
 		}
+		StopAllCoroutines();
 		StartCoroutine(move(transform));
 	}
 

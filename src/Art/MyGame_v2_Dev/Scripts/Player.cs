@@ -590,6 +590,11 @@ public class Player : MonoBehaviour
     public void EnableHulkMode()
     {
         playerHP = 4;
+        legBandage.SetActive(false);
+        handBandage.SetActive(false);
+        wheelChair.SetActive(false);
+        headBandage.SetActive(false);
+        cruches.SetActive(false);
         SFXHandler.sfx.Play("specialpowerup");
         powerDown = PowerDown.None;
         UIManager.manager.powerupEffect.EnableBulk();
@@ -711,6 +716,7 @@ public class Player : MonoBehaviour
         CarGarage.carGarage.SetBulkModeActive(false);
         CarGarage.carGarage.SetCopModeActive(false);
 
+        powerUpTimer = 15;
         powerUp = PowerUp.None;
         CarGarage.carGarage.ResumeCars();
         EnemySpawnManager.enemyManager.ResumeEnemies();

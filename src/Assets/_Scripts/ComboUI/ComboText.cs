@@ -137,6 +137,7 @@ public class ComboText : MonoBehaviour {
 		streakParticle = null;
 
 		isAlreadyActive = false;
+		currentStr = null;
 		GridMove.gridManager.DefaultSpeed();
 		Player._playerManager.BoostWalkAnimSpeed ();
 	}
