@@ -55,6 +55,8 @@ public class CoinTests : GameTest
 		Assert.Equal(0, drops.dropComboCounter);
 		Host.Contact(PlayerObject, Coins()[0]);
 		Assert.Equal(55, drops.GetSessionValue());
+		foreach (GameObject coin in Coins().Take(2)) Host.Contact(PlayerObject, coin);
+		Assert.True(ComboText.comboManager.combo3x.activeSelf);
 		NoErrors();
 	}
 

@@ -77,6 +77,10 @@ public class LevelRunTests : GameTest
 		Assert.Equal(1, level.GetLevelNumber());
 		Assert.Equal(90, level.GetMinSpeed());
 		Assert.Equal(120, level.GetMaxSpeed());
+		level.carDifficultyScale = 1;
+		level.coinsScale = 6;
+		Host.Seconds(6.5f);
+		Assert.Equal(7, level.GetLevelNumber());
 		NoErrors();
 	}
 

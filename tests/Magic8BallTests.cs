@@ -120,6 +120,9 @@ public class Magic8BallTests : GameTest
 		Host.Frames(1);
 		Assert.Equal(Magic8Ball.Magic8BallState.None, Ball.ballState);
 		BallDrop drop = Ball.ball;
+		var rewards = new System.Collections.Generic.HashSet<BallDrop.Magic8BallType>();
+		for (int i = 0; i < 200; i++) { drop.Drop(); rewards.Add(drop.ballType); drop.ballType = BallDrop.Magic8BallType.Fortune; }
+		Assert.Equal(8, rewards.Count);
 		drop.fortuneDropPercentage = 100;
 		drop.Drop();
 		Assert.Equal(BallDrop.Magic8BallType.Fortune, drop.ballType);
@@ -142,7 +145,8 @@ public class Magic8BallTests : GameTest
 		BallDrop drop = Ball.ball;
 		drop.fortuneDropPercentage = drop.revivePercentage = drop.insurancePercentage = 0;
 		drop.bonus100Percentage = reward == "bonus" ? 100 : 0;
-		drop.bonus500Percentage = drop.bonus1000Percentage = 0;
+		drop.bonus500Percentage = 0;
+		drop.bonus1000Percentage = reward == "bonus1000" ? 100 : 0;
 		drop.doublePercentage = 100;
 		ShakeAndDrop();
 		Host.Send(drop.gameObject, "ButtonClick");
@@ -160,7 +164,12 @@ public class Magic8BallTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt("isDouble"));
 
 		Restart("LevelNeighbourhood2");
-		DieHoldingTheBall("double");
+		DieHoldingTheBall("bonus1000");
+		Assert.Equal(2540, PlayerPrefs.GetInt("HighScoreLevelNeighbourhood2"));
+
+		Restart("LevelNeighbourhood2");
+		BallDrop drop = DieHoldingTheBall("double");
+		Assert.False(drop.double2x.activeSelf);
 		Assert.True(PopUpText.popUp.twiceAsNice.activeSelf);
 		Assert.False(AccidentManager.accidentManager.doublyDouble.activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("isDouble"));

@@ -68,6 +68,7 @@ public class PowerUpTests : GameTest
 	{
 		PlayerPrefs.SetString("Inventory", "TimeSlow");
 		StartLevel();
+		Host.Contact(P.gameObject, GameObject.Find("SafeZone"), false);
 		PickUp(DropPowerUp("MaxPayne"));
 		Assert.Equal(Player.PowerUp.SlowMo, P.powerUp);
 		Assert.True(UI.powerupEffect.payneMode.activeSelf);
@@ -78,6 +79,10 @@ public class PowerUpTests : GameTest
 		Host.Seconds(11);
 		Assert.Equal(Player.PowerUp.None, P.powerUp);
 		Assert.False(UI.timeSlowScreenEffect.activeSelf);
+
+		PickUp(DropPowerUp("MedKit"), false);
+		Host.Seconds(7.5f);
+		Assert.InRange(P.powerUpBar.barSize, 0.4f, 0.6f);
 		NoErrors();
 	}
 

@@ -90,6 +90,8 @@ public class ReportTests : GameTest
 		Host.Seconds(1);
 		Assert.Equal("120", Report.earnings.text);
 		Assert.Equal("620", Report.balance.text);
+		Host.Tap();
+		Assert.Equal("Insured", Report.accidentCost1.text);
 		NoErrors();
 	}
 }

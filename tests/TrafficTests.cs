@@ -80,7 +80,7 @@ public class TrafficTests : GameTest
 		ParkAll();
 		int early = Spawned(lane.minMaxScaleDelay);
 		Spawned(4);
-		Assert.InRange(early, 0, 3); // a roll of 100 sends no car
+		Assert.InRange(early, 1, 3);
 		Assert.InRange(Spawned(2), 10, 25);
 		NoErrors();
 	}
